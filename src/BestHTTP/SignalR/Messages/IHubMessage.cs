@@ -1,0 +1,11 @@
+namespace BestHTTP.SignalR.Messages
+{
+	public interface IHubMessage
+	{
+		/// <summary>
+		/// The id is a ulong, the same type IHub.HasSentMessageId takes.
+		/// </summary>
+		ulong InvocationId { get; }
+
+	}
+}

@@ -1,0 +1,46 @@
+/// <summary>
+/// Numbers are explicit and sparse: there is no 6, 28 or 29, and values jump to 50, 60 and 1000+.
+/// Never assume ranges are contiguous or renumber.
+/// </summary>
+public enum BubbleType
+{
+	Normal = 0,
+	Lego = 1,
+	Copy = 2,
+	Spike = 3,
+	Morph = 4,
+	Lightning = 5,
+	Bomb = 7,
+	Rainbow = 8,
+	Cloud = 9,
+	Wood = 10,
+	Fusion = 11,
+	Rocket = 12,
+	Honey = 13,
+	Beachball = 14,
+	Pinata = 15,
+	Rope = 16,
+	FrogOpen = 17,
+	FrogClose = 18,
+	Leaves = 19,
+	GhostEnable = 20,
+	GhostDisable = 21,
+	WaterBomb = 22,
+	Wing = 23,
+	PlusTurn = 24,
+	MinusTurn = 25,
+	Bee = 26,
+	Ladybird = 27,
+	SpikeEnable = 30,
+	SpikeDisable = 31,
+	Waterballoon = 32,
+	Event = 50,
+	Plus = 60,
+	Minus = 61,
+	Paint = 62,
+	RubberDuck = 1000,
+	Wolf = 1100,
+	WolfNeighbor = 1101,
+	Carrot = 1200,
+	Spinner = 1300
+}

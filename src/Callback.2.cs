@@ -1,0 +1,6 @@
+/// <summary>
+/// These coexist with the non-generic Callback because each has a different type-argument count.
+/// </summary>
+public delegate void Callback<T>(T arg1);
+public delegate void Callback<T, U>(T arg1, U arg2);
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);

@@ -1,0 +1,45 @@
+/// <summary>
+/// None is -1, so default(EnumUIType) is HallPanel (0), not None, and None must be set explicitly.
+/// Panel values run contiguously from 0 to 36.
+/// </summary>
+public enum EnumUIType
+{
+	None = -1,
+	HallPanel = 0,
+	AwardPanel = 1,
+	SetPanel = 2,
+	Loading = 3,
+	PersonalInfoPanel = 4,
+	BindPhonePanel = 5,
+	PlayMainPanel = 6,
+	GuideActivityPanel = 7,
+	NoviceGiftPanel = 8,
+	LoginPanel = 9,
+	RewardTaskPanel = 10,
+	ChangeRecordPanel = 11,
+	ActiveRulePanel = 12,
+	ShopPanel = 13,
+	InviteFriendPanel = 14,
+	InputCodePanel = 15,
+	InviteListPanel = 16,
+	MailCenterPanel = 17,
+	MailDetailsPanel = 18,
+	CustomerPanel = 19,
+	TurntablePanel = 20,
+	ShowAwardPanel = 21,
+	EveryDayTaskPanel = 22,
+	FristRechargePanel = 23,
+	RealNamePanel = 24,
+	TipPanel = 25,
+	TaskGridPanel = 26,
+	InvestmentPanel = 27,
+	Tips = 28,
+	PayPanel = 29,
+	ShowEnergyAwardPanel = 30,
+	AuthPanel = 31,
+	GMPanel = 32,
+	NormalMainPanel = 33,
+	AgreementPanel = 34,
+	LinePanel = 35,
+	ShowBoxPanel = 36
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Container typed to Data.Root; all behaviour comes from DataContainer.
+/// </summary>
+public class Root : DataContainer<Data.Root>
+{
+	public Root()
+	{
+	}
+}					
