@@ -1,0 +1,77 @@
+// Stand-in for the Google Mobile Ads Unity plug-in: no ad ever fills; a load answers OnAdFailedToLoad on the next frame.
+using System;
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Api
+{
+	public class AdRequest
+	{
+		readonly Dictionary<string, string> extras;
+
+		AdRequest(Dictionary<string, string> extras)
+		{
+			this.extras = extras;
+		}
+
+		public class Builder
+		{
+			readonly Dictionary<string, string> extras = new Dictionary<string, string>();
+
+			public Builder AddExtra(string key, string value)
+			{
+				extras[key] = value;
+				return this;
+			}
+
+			public AdRequest Build()
+			{
+				return new AdRequest(new Dictionary<string, string>(extras));
+			}
+		}
+	}
+
+	public class AdFailedToLoadEventArgs : EventArgs
+	{
+		public string Message { get; set; }
+	}
+
+	public class Reward : EventArgs
+	{
+	}
+
+	public class RewardBasedVideoAd
+	{
+		// Only OnAdFailedToLoad is ever raised: nothing loads, so nothing opens, rewards or closes.
+		public event EventHandler<EventArgs> OnAdLoaded;
+		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdOpening;
+		public event EventHandler<EventArgs> OnAdClosed;
+		public event EventHandler<EventArgs> OnAdLeavingApplication;
+		public event EventHandler<EventArgs> OnAdCompleted;
+		public event EventHandler<Reward> OnAdRewarded;
+
+		public bool IsLoaded()
+		{
+			return false;
+		}
+
+		public void LoadAd(AdRequest request, string adUnitId)
+		{
+			UnityEngine.PlayerLoop.Post(() =>
+			{
+				EventHandler<AdFailedToLoadEventArgs> handler = OnAdFailedToLoad;
+				if (handler != null)
+					handler(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+			});
+		}
+
+		public void Show()
+		{
+		}
+
+		public string MediationAdapterClassName()
+		{
+			return null;
+		}
+	}
+}
