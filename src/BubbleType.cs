@@ -42,5 +42,24 @@ public enum BubbleType
 	Wolf = 1100,
 	WolfNeighbor = 1101,
 	Carrot = 1200,
-	Spinner = 1300
+	Spinner = 1300,
+
+	// Older names still used by PuzzleCtrl and the level editor: the same type under another name.
+	NORMAL = Normal, Color = Normal, LEGO = Lego, COPY = Copy, SPIKE = Spike, MORPH = Morph,
+	LIGHTNING = Lightning, BOMB = Bomb, RAINBOW = Rainbow, Colored = Rainbow, CLOUD = Cloud,
+	WOOD = Wood, ChocolateBlock = Wood, RANDOM_FUSION = Fusion, ROCKET = Rocket, ROCKET_C = Rocket,
+	HONEY = Honey, BEACHBALL = Beachball, PINATA = Pinata, Stone = Pinata, ROPE = Rope,
+	FROG_OPEN = FrogOpen, FROG_CLOSE = FrogClose, LEAVES = Leaves,
+	GHOST_ENABLE = GhostEnable, GHOST = GhostEnable, Ghost = GhostEnable,
+	GHOST_DISABLE = GhostDisable, GhostBreak = GhostDisable,
+	WATERBOMB = WaterBomb, WATERBALL = WaterBomb, PANGPANG = WaterBomb, EmptyBomb = WaterBomb, WING = Wing,
+	PLUS_TURN = PlusTurn, PLUS = PlusTurn, PlusBomb = PlusTurn, MINUS_TURN = MinusTurn, MINUS = MinusTurn, MinusBomb = MinusTurn,
+	BEE = Bee, LADYBIRD = Ladybird, SPIKE_ENABLE = SpikeEnable, SPIKE_DISABLE = SpikeDisable,
+	WATERBALLOON = Waterballoon, Frog = Waterballoon, PAINT = Paint, MISSION = RubberDuck, Challenge = RubberDuck,
+
+	// Older types with no counterpart in the level data; values of their own keep switch labels distinct.
+	CHARGE = 2001, COLOR_GHOST = 2002, ROCKET_B = 2003, ROCKET_L = 2004, ROCKET_R = 2005, ROCKET_T = 2006,
+	ROCKET_O = 2007, AROUND_MATCH = 2008, MULTI_SELECTION = 2009, TRIPLE_MATCH = 2010, SMALL_LIGHT = 2011,
+	CRE_SITRUS = 2012, CRE_MISSION = 2013, MIN_WOOD = 2014, PLU_WOOD = 2015, CLOUD_MISSION = 2016,
+	COLD_WATERBOMB = 2017
 }

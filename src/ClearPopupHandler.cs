@@ -142,8 +142,8 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 
         progressPercent = 0;
 
-        int allStarCount = Data.Root.Data.userdata.record.useStarCount;
-        int userStarCount = Data.Root.Data.StarCount();
+        int allStarCount = DataContainer<Data.Root>.Data.userdata.record.useStarCount;
+        int userStarCount = DataContainer<Data.Root>.Data.StarCount();
         
         if(addedStarCount != 0)
         {
@@ -168,8 +168,8 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
             // The new total is saved before the rewards are granted, so reopening the popup for
             // the same clear sees addedStarCount against the updated total and does not fill the
             // meter twice.
-            Data.Root.Data.userdata.record.useStarCount = userStarCount;
-            Data.Root.Data.userdata.SaveContext();
+            DataContainer<Data.Root>.Data.userdata.record.useStarCount = userStarCount;
+            DataContainer<Data.Root>.Data.userdata.SaveContext();
 
             // Coins are granted here, before any animation plays, so the reward is kept even if
             // the popup closes early. Edit mode never grants a chest.
@@ -355,7 +355,7 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
         // Gift levels are counted in blocks of REPEAT_REWARD_LEVEL, taken from the 1-based number
         // of the last level in the last package. Once GiftLevel reaches the final block, the box
         // is hidden.
-        int lastPackageLastLevel = Data.Root.Data.packages[(Data.Root.Data.packages.Length-1)].levels[Data.Root.Data.packages[(Data.Root.Data.packages.Length - 1)].levels.Length - 1].levelNumber + 1;
+        int lastPackageLastLevel = DataContainer<Data.Root>.Data.packages[(DataContainer<Data.Root>.Data.packages.Length-1)].levels[DataContainer<Data.Root>.Data.packages[(DataContainer<Data.Root>.Data.packages.Length - 1)].levels.Length - 1].levelNumber + 1;
         int lastRewardLevel = lastPackageLastLevel / Common.REPEAT_REWARD_LEVEL;
         
         int clearCount = GetClearLevelCount() / Common.REPEAT_REWARD_LEVEL;
@@ -504,7 +504,7 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
                 }
             }
 
-            int allStarCount = Data.Root.Data.userdata.record.useStarCount;
+            int allStarCount = DataContainer<Data.Root>.Data.userdata.record.useStarCount;
 
 
             if (progressPercent == 100.0f)
@@ -665,11 +665,11 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
         bg.SetActive(false);
         top.SetActive(false);
 
-        int clearLevelStarCount = Data.Root.Data.userdata.record.useStarCount / Common.STAR_COLLECT_COUNT;
+        int clearLevelStarCount = DataContainer<Data.Root>.Data.userdata.record.useStarCount / Common.STAR_COLLECT_COUNT;
 
         // When the meter-fill count is 2 or 4 and no review has been opened, the tutorial is
         // skipped here.
-        if((clearLevelStarCount != 2 && clearLevelStarCount != 4) || Data.Root.Data.userdata.record.isOpendReview)
+        if((clearLevelStarCount != 2 && clearLevelStarCount != 4) || DataContainer<Data.Root>.Data.userdata.record.isOpendReview)
         {
             if(isShowStarBoxOpenTutorial)
             {
@@ -723,19 +723,19 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 	{
 		int count = 0;
 
-		for (int i = 0, length = Data.Root.Data.packages.Length; i < length; i++)
+		for (int i = 0, length = DataContainer<Data.Root>.Data.packages.Length; i < length; i++)
 		{
 			// Packages are taken to unlock in order: counting stops at the first locked one. A
 			// cleared package counts all of its levels without checking each one.
-			if (Data.Root.Data.packages[i].record.locked == true)
+			if (DataContainer<Data.Root>.Data.packages[i].record.locked == true)
 				break;
-			else if (Data.Root.Data.packages[i].record.isClear == true)
-				count += Data.Root.Data.packages[i].levels.Length;
+			else if (DataContainer<Data.Root>.Data.packages[i].record.isClear == true)
+				count += DataContainer<Data.Root>.Data.packages[i].levels.Length;
 			else
 			{
-				for (int j = 0, _length = Data.Root.Data.packages[i].levels.Length; j < _length; j++)
+				for (int j = 0, _length = DataContainer<Data.Root>.Data.packages[i].levels.Length; j < _length; j++)
 				{
-					if (Data.Root.Data.packages[i].levels[j].record.isClear == true)
+					if (DataContainer<Data.Root>.Data.packages[i].levels[j].record.isClear == true)
 						count += 1;
 				}
 			}

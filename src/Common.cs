@@ -14,6 +14,8 @@ public class Common {
 		Remain,
 		Yellow,
 		FirstClear,
+		// Older names of the same weekdays (PlaySceneHandler.LoseDailyChallengeAchivement).
+		Target = Green, Blocker = Red, Spinner = Blue, Block3 = Remain, Bunny = Yellow, Scoop = FirstClear,
 	}
 	public static int REPEAT_REWARD_LEVEL = 10;
 	public static int STAR_COLLECT_COUNT = 20;

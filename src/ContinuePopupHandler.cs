@@ -12,7 +12,8 @@ public class ContinuePopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
     {
         ADDFIVEMOVE,
         ADDTHREEMOVE,
-        STOP
+        STOP,
+        GOOD = ADDFIVEMOVE
     }
 
     [SerializeField]

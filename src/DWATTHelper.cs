@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using PriveLio.Context;
+using static PriveLio.Context;
 using UnityEngine;
 using PriveLio;
 using PriveLio.Diagnostics;

@@ -1,6 +1,6 @@
 using System;
 using PriveLio.NetRequest;
-using PriveLio.Context;
+using static PriveLio.Context;
 using UnityEngine;
 using PriveLio;
 

@@ -1,5 +1,4 @@
 using C2SSprotoType;
-using C2SProtocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

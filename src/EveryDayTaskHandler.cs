@@ -1,4 +1,3 @@
-using C2SProtocol;
 using C2SSprotoType;
 using S2CSprotoType;
 using Sproto;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using C2SProtocol;
 using C2SSprotoType;
 using LitJson;
 using Sproto;

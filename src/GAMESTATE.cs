@@ -7,5 +7,6 @@ public enum GAMESTATE
 	PLAY = 1,
 	PAUSE = 2,
 	FINAL = 3,
-	OVER = 4
+	OVER = 4,
+	CLEAR = FINAL // BubbleHandler's name for FINAL (the level has ended)
 }

@@ -1,4 +1,3 @@
-using C2SProtocol;
 using C2SSprotoType;
 using UnityEngine;
 using UnityEngine.UI;

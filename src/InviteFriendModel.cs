@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using C2SProtocol;
 using C2SSprotoType;
 
 /// <summary>

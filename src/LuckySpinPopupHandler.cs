@@ -659,7 +659,7 @@ public class LuckySpinPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
             if(watchBtn.activeSelf)
             {
                 Scene.ShowPopup("DontMissPopup", null, ptr => {
-                    if((DontMissPopupHandler.EXIT_RESULT)ptr == DontMissPopupHandler.EXIT_RESULT.RESULT_CLOSED)
+                    if((DontMissPopupHandler.EXIT_RESULT)ptr == DontMissPopupHandler.EXIT_RESULT.QUIT)
                     {
                         Scene.ClosePopup("LuckySpinPopup");
                     }

@@ -365,14 +365,14 @@ public class MailModel : Singleton<MailModel>
             int xx = SortByState((MailState)(int)x.state);
             int yy = SortByState((MailState)(int)y.state); 
 
-            // Descending by rank: none (3) first, then read (2), taken (1), anything else (0).
+            // Descending by rank: unread (3) first, then read (2), taken (1), anything else (0).
             return xx > yy ? -1 : (xx < yy ? 1 : 0);
         });
     }
 
     public int SortByState(MailState state)
     {
-        if (state == MailState.none)
+        if (state == MailState.unread)
         {
             return 3;
         }

@@ -2,7 +2,6 @@ using Firebase.Analytics;
 using LuaFramework;
 using Newtonsoft.Json;
 using Prime31;
-using S2CProtocol;
 using S2CSprotoType;
 using Sproto;
 using System;

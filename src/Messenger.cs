@@ -35,8 +35,8 @@ public static class Messenger
 		MessengerInternal.OnBroadcasting(eventType, mode);
 
 		System.Delegate d;
-		// With no entry, nothing is called. A stored delegate of another type, or a null left
-		// after the last removal, fails the as cast and throws.
+		// With no entry, nothing is called (the entry goes with its last listener). A stored
+		// delegate of another type fails the as cast and throws.
 		if (eventTable.TryGetValue(eventType, out d) == true) {
 			Callback callback = d as Callback;
 

@@ -13,6 +13,7 @@ public class OutOfBubblesPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
     ADDFIVEMOVE,
     ADDTHREEMOVE,
     QUIT,
+    GOOD = ADDFIVEMOVE,
   }
 
   [SerializeField]

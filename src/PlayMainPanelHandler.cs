@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using C2SProtocol;
 using C2SSprotoType;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
-using S2CProtocol;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -256,7 +254,7 @@ public class PlayMainPanelHandler : BaseUI
             case "exitbtn":
                 // Leaving is only allowed while the shooter is idle, the game is in PLAY state and
                 // the current pump is the idle pump; otherwise the click does nothing.
-                if (puzzleCtrl.shooterState != EnumShooterState.OnlyIdle || puzzleCtrl.State !=GAMESTATE.PLAY || puzzleCtrl.Pump !=puzzleCtrl.idlePump) return;
+                if (puzzleCtrl.shooterState != ShooterState.Stay || puzzleCtrl.State !=GAMESTATE.PLAY || puzzleCtrl.Pump !=puzzleCtrl.idlePump) return;
                 GameManager._Instance.ChangeScene(EnumSceneType.Main,null);
                 break;
             case "RewardTask":

@@ -5,6 +5,7 @@ using CalfCore.GameCenterCore;
 using Data;
 using Facebook.Unity;
 using Holoville.HOTween;
+using Holoville.HOTween.Plugins;
 using Optional;
 using System;
 using System.Collections;
@@ -150,7 +151,7 @@ public partial class PuzzleCtrl : MonoBehaviour
             return;
 
         var remainColors = grid.GetRemainColor(calculateColorLineCount);
-        var addBalls = grid.GetEdgeColors(calculateColorLineCount);
+        var addBalls = grid.GetEdgeColors(calculateColorLineCount, false);
         // If no colors remain in the counted lines, the level's full color set is used.
         if (remainColors.Count <= 0)
         {
@@ -835,7 +836,7 @@ public partial class PuzzleCtrl : MonoBehaviour
                 if (State == GAMESTATE.PLAY && onBoosterRocket != null)
                     onBoosterRocket();
 
-                rocketComboProgress.SetArrow(DataContainer<Root>.Data.userdata.record.isFirstRocketBooster);
+                rocketComboProgress.SetArrow(DataContainer<Data.Root>.Data.userdata.record.isFirstRocketBooster);
             }
         }
         GenerateShooter(false, true);
@@ -857,7 +858,7 @@ public partial class PuzzleCtrl : MonoBehaviour
 
         if (scoreInfo.popScore > 0 && scoreInfo.popCombo > 0)
         {
-            StartCoroutine(CoPopComboAnimation());
+            StartCoroutine(CoPopComboAnimation(0f));
         }
     }
 
@@ -876,7 +877,7 @@ public partial class PuzzleCtrl : MonoBehaviour
         }
         if (scoreInfo.dropScore > 0 && scoreInfo.dropCombo >= 0)
         {
-            StartCoroutine(CoDropComboAnimation());
+            StartCoroutine(CoDropComboAnimation(1f)); // after the falls (at most about 1 s) have landed
         }
     }
 }

@@ -37,7 +37,7 @@ public partial class PuzzleCtrl : MonoBehaviour
             ChangeGhostBubble(a=>{});
             ChangeFrogBubble(a=>{});
             shooterState = ShooterState.Stay;
-            GenerateShooter(false);
+            GenerateShooter(false, true);
             return;
         }
 

@@ -900,7 +900,7 @@ public partial class PuzzleCtrl : MonoBehaviour
 		if(wingBubbles != null && wingBubbles.Count > 0)
         {
 			//edge bubbles
-			List<Point> points = grid.GetEdgeBubblePointsInScreen();
+			List<Point> points = grid.GetEdgeBubblePointsInScreen(false);
 			if (points.Count == 0)
 			{
 				points = grid.GetEdgeBubblePointsInScreen(true);
@@ -984,7 +984,7 @@ public partial class PuzzleCtrl : MonoBehaviour
 
 			if (points.Count == 0)
 			{
-				points = grid.GetEdgeBubblePointsInScreen();
+				points = grid.GetEdgeBubblePointsInScreen(false);
 				if (points.Count == 0)
 				{
 					// 원하는 곳에 못 놓음

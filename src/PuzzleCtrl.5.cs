@@ -6,7 +6,6 @@ using UnityEngine;
 using Holoville.HOTween;
 using PriveLio.Diagnostics;
 using Row = System.Collections.Generic.List<BubbleHandler>;
-using Callback = System.Action<float>;
 using TMPro;
 
 public partial class PuzzleCtrl : MonoBehaviour
@@ -19,7 +18,7 @@ public partial class PuzzleCtrl : MonoBehaviour
     /// wait for every drop before continuing. An empty map or no moving shooter reports zero at
     /// once.
     /// </summary>
-    System.Collections.IEnumerator CoDropBubble(Dictionary<BubbleHandler, List<BubbleHandler>> dropBubbles, Callback returnTime) {
+    System.Collections.IEnumerator CoDropBubble(Dictionary<BubbleHandler, List<BubbleHandler>> dropBubbles, Callback<float> returnTime) {
         if (dropBubbles.Count <= 0 || moveShooter == null) {
             returnTime(0.0f);
             yield break;
@@ -79,7 +78,7 @@ public partial class PuzzleCtrl : MonoBehaviour
                             if (State != GAMESTATE.PAUSE) {                                
                                 scoreInfo.score += _score;
                                 scoreText.text = string.Format("{0:#,##0}", scoreInfo.score);
-                                AddScore(_score);
+                                AddScore(1, _score);
                                 scoreProgress.SetProgress(scoreInfo);
                             }
 
@@ -109,7 +108,7 @@ public partial class PuzzleCtrl : MonoBehaviour
                     if (State != GAMESTATE.PAUSE) {
                         scoreInfo.score += dropBubble.dropScore;
                         scoreText.text = string.Format("{0:#,##0}", scoreInfo.score);
-                        AddScore(dropBubble.dropScore);
+                        AddScore(1, dropBubble.dropScore);
                         scoreProgress.SetProgress(scoreInfo);
                     }
 
@@ -127,7 +126,7 @@ public partial class PuzzleCtrl : MonoBehaviour
                         if (State != GAMESTATE.PAUSE) {
                             scoreInfo.score += _score;
                             scoreText.text = string.Format("{0:#,##0}", scoreInfo.score);
-                            AddScore(_score);
+                            AddScore(1, _score);
                             scoreProgress.SetProgress(scoreInfo);
                         }
 
@@ -161,7 +160,7 @@ public partial class PuzzleCtrl : MonoBehaviour
     /// creator that sit at each bubble's cell. The list is consumed from the front until it is
     /// empty.
     /// </summary>
-    System.Collections.IEnumerator CoDropBubble(Row dropBubbles, Callback returnTime) {
+    System.Collections.IEnumerator CoDropBubble(Row dropBubbles, Callback<float> returnTime) {
         if (dropBubbles.Count <= 0 || moveShooter == null) {
             returnTime(0.0f);
             yield break;
@@ -200,7 +199,7 @@ public partial class PuzzleCtrl : MonoBehaviour
                     if (State != GAMESTATE.PAUSE) {
                         scoreInfo.score += _score;
                         scoreText.text = string.Format("{0:#,##0}", scoreInfo.score);
-                        AddScore(_score);
+                        AddScore(1, _score);
                         scoreProgress.SetProgress(scoreInfo);
                     }
 
@@ -226,7 +225,7 @@ public partial class PuzzleCtrl : MonoBehaviour
                     if (State != GAMESTATE.PAUSE) {
                         scoreInfo.score += _score;
                         scoreText.text = string.Format("{0:#,##0}", scoreInfo.score);
-                        AddScore(_score);
+                        AddScore(1, _score);
                         scoreProgress.SetProgress(scoreInfo);
                     }
 
@@ -246,7 +245,7 @@ public partial class PuzzleCtrl : MonoBehaviour
                 if (State != GAMESTATE.PAUSE) {
                     scoreInfo.score += _score;
                     scoreText.text = string.Format("{0:#,##0}", scoreInfo.score);
-                    AddScore(_score);
+                    AddScore(1, _score);
                     scoreProgress.SetProgress(scoreInfo);
                 }
 
@@ -569,7 +568,6 @@ public partial class PuzzleCtrl : MonoBehaviour
             case (int)BubbleType.RAINBOW:
             case (int)BubbleType.AROUND_MATCH:
             case (int)BubbleType.MULTI_SELECTION:
-            case (int)BubbleType.ROCKET_C:
             case (int)BubbleType.PANGPANG:
             case (int)BubbleType.TRIPLE_MATCH:
             case (int)BubbleType.PLUS:
@@ -610,7 +608,6 @@ public partial class PuzzleCtrl : MonoBehaviour
             case (int)BubbleType.RAINBOW:
             case (int)BubbleType.AROUND_MATCH:
             case (int)BubbleType.MULTI_SELECTION:
-            case (int)BubbleType.ROCKET_C:
             case (int)BubbleType.MORPH:
             case (int)BubbleType.CHARGE:
             case (int)BubbleType.GHOST:
@@ -760,7 +757,7 @@ public partial class PuzzleCtrl : MonoBehaviour
     /// <summary>
     /// Gives every morph bubble a new random board color. Reports 0.3 s for the animation.
     /// </summary>
-    public void ChangeMorphBubble(Callback returnTime) {
+    public void ChangeMorphBubble(Callback<float> returnTime) {
         var bubbles = grid.GetBubbles((int)BubbleType.MORPH, true);
         // With nothing to change, returnTime is called twice, first with 0 and then with 0.3.
         // Callers see the last value. The same holds for the other Change methods and
@@ -776,57 +773,57 @@ public partial class PuzzleCtrl : MonoBehaviour
             returnTime(0.3f);
     }
 
-    public void ChangeSpikeBubble(Callback returnTime) {
+    public void ChangeSpikeBubble(Callback<float> returnTime) {
         var bubbles = grid.GetChangeSpikeBubbles();
         if (bubbles.Count <= 0)
             returnTime(0f);
 
         for (int i = 0; i < bubbles.Count; i++) {
-            StartCoroutine(bubbles[i].CoChangeSpikeBubble());
+            StartCoroutine(bubbles[i].CoChangeSpikeBubble(0f));
         }
 
         if (returnTime != null)
             returnTime(0.3f);
     }
 
-    public void ChangeGhostBubble(Callback returnTime) {
+    public void ChangeGhostBubble(Callback<float> returnTime) {
         var bubbles = grid.GetGhostBubbles();
         if (bubbles.Count <= 0)
             returnTime(0f);
 
         for (int i = 0; i < bubbles.Count; i++) {
-            StartCoroutine(bubbles[i].CoChangeGhostBubble());
+            StartCoroutine(bubbles[i].CoChangeGhostBubble(0f));
         }
 
         if (returnTime != null)
             returnTime(0.3f);
     }
 
-    public void ChangeFrogBubble(Callback returnTime) {
+    public void ChangeFrogBubble(Callback<float> returnTime) {
         var bubbles = grid.GetFrogBubbles();
         if (bubbles.Count <= 0)
             returnTime(0f);
 
         for (int i = 0; i < bubbles.Count; i++) {
-            StartCoroutine(bubbles[i].CoChangeFrogBubble());
+            StartCoroutine(bubbles[i].CoChangeFrogBubble(0f));
         }
 
         if (returnTime != null)
             returnTime(0.3f);
     }
 
-    public void ChangePlusMinusBubble(Callback returnTime) {
+    public void ChangePlusMinusBubble(Callback<float> returnTime) {
         var plusBubbles = grid.GetBubbles((int)BubbleType.PLUS);
         var minusBubbles = grid.GetBubbles((int)BubbleType.MINUS);
         if (plusBubbles.Count + minusBubbles.Count <= 0)
             returnTime(0f);
 
         for (int i = 0; i < plusBubbles.Count; i++) {
-            StartCoroutine(plusBubbles[i].CoChangePlusMinusBubble());
+            StartCoroutine(plusBubbles[i].CoChangePlusMinusBubble(0f));
         }
 
         for (int i = 0; i < minusBubbles.Count; i++) {
-            StartCoroutine(minusBubbles[i].CoChangePlusMinusBubble());
+            StartCoroutine(minusBubbles[i].CoChangePlusMinusBubble(0f));
         }
         if (returnTime != null)
             returnTime(0.3f);
@@ -848,7 +845,7 @@ public partial class PuzzleCtrl : MonoBehaviour
     /// Each turn, every creator of fromType still within 10 rows of the top of the grid places a
     /// toType cover on its own cell if that cell has none. It then moves to a neighboring cell.
     /// </summary>
-    public void CreateBubble(BubbleType fromType, BubbleType toType, Callback returnTime) {
+    public void CreateBubble(BubbleType fromType, BubbleType toType, Callback<float> returnTime) {
         var creators = grid.GetCreators((int)fromType);
 
         if (creators.Count <= 0)

@@ -800,7 +800,7 @@ public partial class PuzzleCtrl : MonoBehaviour
     List<Point> GetRocketArea()
     {
         List<Point> guidePoints = new List<Point>();
-        List<BubbleHandler> remainBubbles = grid.GetRemainBubbles(with: true);
+        List<BubbleHandler> remainBubbles = grid.GetRemainBubbles(isInScreen: true);
 
         Vector3 startPos = currentPosition.transform.position;
         Vector3 endPos = currentPosition.transform.position + shooterDirection * 20f;
@@ -912,7 +912,7 @@ public partial class PuzzleCtrl : MonoBehaviour
         {
             List<int> newColor = grid.GetRemainColor(calculateColorLineCount);
 
-            CreateShooter(isSetColor: true, colors: newColor, true);
+            CreateShooter(startGame: true, colors: newColor, true);
         }
 
         if (original < 2 && remainCount > 1)

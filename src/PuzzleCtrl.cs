@@ -700,7 +700,7 @@ public partial class PuzzleCtrl : MonoBehaviour {
 			if (isAddRocket) {
 				BallRocket(false);
 			}
-			StartCoroutine(CoBoardPosition(IsStart));
+			StartCoroutine(CoBoardPosition(IsStart, null));
 
 			DirectionActive(false);
 			GuideAreaActive(false);
@@ -758,7 +758,7 @@ public partial class PuzzleCtrl : MonoBehaviour {
 
 	void GenerateBoard() {
 		for (int i = 0; i < currentLevel.bubbles.Length; i++) {
-			grid.Create(currentLevel.bubbles[i], currentLevel.boardCondition.color, false);
+			grid.Create(currentLevel.bubbles[i], currentLevel.boardCondition.color, false, 0);
 		}
 		if (currentLevel.covers != null) {
 			for (int i = 0; i < currentLevel.covers.Length; i++) {
@@ -776,7 +776,7 @@ public partial class PuzzleCtrl : MonoBehaviour {
 
     void GenerateLevelBoard(Data.Level level) {
         for (int i = 0; i < level.bubbles.Length; i++) {
-            grid.Create(level.bubbles[i], level.boardCondition.color, false);
+            grid.Create(level.bubbles[i], level.boardCondition.color, false, 0);
         }
         if (level.covers != null) {
             for (int i = 0; i < level.covers.Length; i++) {
@@ -837,7 +837,7 @@ public partial class PuzzleCtrl : MonoBehaviour {
 
 		// Colours come from the edge first, then from any remaining bubble, and finally from the
 		// level's colour list.
-		List<int> colors = grid.GetEdgeColors(calculateColorLineCount);
+		List<int> colors = grid.GetEdgeColors(calculateColorLineCount, true);
 		if (colors.Count <= 0) {
 			colors = grid.GetRemainColor(calculateColorLineCount);
 		}

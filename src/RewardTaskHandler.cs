@@ -302,7 +302,7 @@ public class RewardTaskHandler : BaseUI
             btnInfo[0] = "<color=#ffffff>领取奖励</color>";
             btnInfo[1] = "com_btn_green";
         }
-        else if (state == TaskState.Locked || state == TaskState.Default)
+        else if (state == TaskState.Locked || state == TaskState.unaccep)
         {
             btnInfo[0] = "<color=#1D396F>解锁任务</color>";
             btnInfo[1] = "com_btn2_blue";
@@ -339,7 +339,7 @@ public class RewardTaskHandler : BaseUI
 
             Singleton<RewardTaskModel>.Instance.ReqGetReward(id, UpdateView);
         }
-        else if (state == TaskState.Default)
+        else if (state == TaskState.unaccep)
         {
             Singleton<RewardTaskModel>.Instance.ReqGetTask(id, UpdateView);
         }

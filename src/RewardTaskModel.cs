@@ -289,7 +289,7 @@ public class RewardTaskModel : Singleton<RewardTaskModel>
         {
             return 4;
         }
-        else if (s == TaskState.Default)
+        else if (s == TaskState.unaccep)
         {
             return 3;
         }
@@ -336,7 +336,7 @@ public class RewardTaskModel : Singleton<RewardTaskModel>
             {
                 return true;
             }
-            else if (alipayRewardTasks[i].status == (long) TaskState.Default)
+            else if (alipayRewardTasks[i].status == (long) TaskState.unaccep)
             {
                 if (Singleton<PlayerModel>.Instance.Crystal >=
                     GetTaskInfo(alipayRewardTasks[i].id).cost)
@@ -352,7 +352,7 @@ public class RewardTaskModel : Singleton<RewardTaskModel>
             {
                 return true;
             }
-            else if (consumeRewardTasks[i].status == (long) TaskState.Default)
+            else if (consumeRewardTasks[i].status == (long) TaskState.unaccep)
             {
                 if (Singleton<PlayerModel>.Instance.Crystal >=
                     GetTaskInfo(consumeRewardTasks[i].id).cost)

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PriveLio;
 using Data;
-using Data.Level;
-using Data.Package;
-using Data.Player;
 using Holoville.HOTween;
 using TMPro;
 using UnityEngine;
@@ -170,7 +167,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         if(Profile.IsEnableCheat)
         {
             dataSet.gameObject.SetActive(true);
-            dataSet.text = $"DataSet : {DataContainer<Root>.GetPostfix()}";
+            dataSet.text = $"DataSet : {DataContainer<Data.Root>.GetPostfix()}";
         }
         else
         {
@@ -192,7 +189,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         // at least seven entries each.
         var dayOfWeek = (int)DateTime.Now.DayOfWeek;
         challengeIcon.spriteName = Common.CHALLENGE_ICON_SPRITE[dayOfWeek];
-        if (DataContainer<Root>.Data.packages[1].levels[19].record.isClear)
+        if (DataContainer<Data.Root>.Data.packages[1].levels[19].record.isClear)
         {
             if(Director.IsDailyChallengeTime())
             {
@@ -401,7 +398,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
 
     private void SetLuckySpin()
     {
-        if (DataContainer<Root>.Data.packages[1].levels[8].record.isClear)
+        if (DataContainer<Data.Root>.Data.packages[1].levels[8].record.isClear)
         {
             luckySpinUI.SetActive(false);
             // StartCoroutine fails on an inactive object, so the countdown is only started while
@@ -619,7 +616,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
     {
         DataSetLoader.Toggle(() =>
         {
-            dataSet.text = $"DataSet : {DataContainer<Root>.GetPostfix()}";
+            dataSet.text = $"DataSet : {DataContainer<Data.Root>.GetPostfix()}";
             Scene.SendMessage<LevelSceneHandler>("Refresh", null, SendMessageOptions.RequireReceiver);
         });
     }
@@ -688,7 +685,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
 
     private void SetStarCount()
     {
-        var count = DataContainer<Root>.Data.StarCount();
+        var count = DataContainer<Data.Root>.Data.StarCount();
         starcount.text = $"{count:#,##0}";
     }
 
@@ -698,8 +695,8 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         // The number of boxes available in total is the last level's levelNumber plus one, divided
         // by REPEAT_REWARD_LEVEL with integer division. With a last levelNumber of 299 and a step
         // of 10, that gives 30 boxes.
-        var maxCount = (DataContainer<Root>.Data.packages[DataContainer<Root>.Data.packages.Length - 1]
-                            .levels[DataContainer<Root>.Data.packages[DataContainer<Root>.Data.packages.Length - 1].levels.Length - 1].levelNumber + 1) / Common.REPEAT_REWARD_LEVEL;
+        var maxCount = (DataContainer<Data.Root>.Data.packages[DataContainer<Data.Root>.Data.packages.Length - 1]
+                            .levels[DataContainer<Data.Root>.Data.packages[DataContainer<Data.Root>.Data.packages.Length - 1].levels.Length - 1].levelNumber + 1) / Common.REPEAT_REWARD_LEVEL;
         var clearCount = GetClearLevelCount();
         var boxCount = Singleton<PlayerModel>.Instance.GiftLevel / Common.REPEAT_REWARD_LEVEL;
         // Once every box has been claimed the icon is hidden and its shake is stopped. The pose is
@@ -851,7 +848,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         
         // Everything below only runs once levels[19] of package 1 is cleared. Until then the
         // challenge icon keeps the locked state set in SetDailyChallengeIcon.
-        if(!DataContainer<Root>.Data.packages[1].levels[19].record.isClear)
+        if(!DataContainer<Data.Root>.Data.packages[1].levels[19].record.isClear)
             return;
         var now = DateTime.Now;
         var challengeDay = PlayerPrefs.GetString("CHALLENGE_DAY", "");
@@ -930,19 +927,19 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
     private int GetClearLevelCount()
     {
         int count = 0;
-        for (int i = 0, length = DataContainer<Root>.Data.packages.Length; i < length; i += 1)
+        for (int i = 0, length = DataContainer<Data.Root>.Data.packages.Length; i < length; i += 1)
         {
-            if (!DataContainer<Root>.Data.packages[i].record.locked)
+            if (!DataContainer<Data.Root>.Data.packages[i].record.locked)
             {
-                if (DataContainer<Root>.Data.packages[i].record.isClear)
+                if (DataContainer<Data.Root>.Data.packages[i].record.isClear)
                 {
-                    count += DataContainer<Root>.Data.packages[i].levels.Length;
+                    count += DataContainer<Data.Root>.Data.packages[i].levels.Length;
                 }
                 else
                 {
-                    for (int j = 0; j < DataContainer<Root>.Data.packages[i].levels.Length; j++)
+                    for (int j = 0; j < DataContainer<Data.Root>.Data.packages[i].levels.Length; j++)
                     {
-                        if (DataContainer<Root>.Data.packages[i].levels[j].record.isClear)
+                        if (DataContainer<Data.Root>.Data.packages[i].levels[j].record.isClear)
                         {
                             count += 1;
                         }
@@ -962,7 +959,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         // This repeats Update's midnight logic on resume, so a day change that happened while the
         // app was paused is caught straight away.
         if (isPause ||
-            !DataContainer<Root>.Data.packages[1].levels[19].record.isClear)
+            !DataContainer<Data.Root>.Data.packages[1].levels[19].record.isClear)
             return;
         var now = DateTime.Now;
         if (now.Hour != 0 &&

@@ -46,7 +46,7 @@ public class ShowEnergyAwardPanelHandler : BaseUI
     protected override void OnUpdate(float deltaTime)
     {
         base.OnUpdate(deltaTime);
-        // True every frame the button is held, so OnBtnRelease can run again on later frames.
+        // True every frame the button is held; a closing panel gets no more OnUpdate, so this runs once.
         if (Input.GetMouseButton(0))
         {
             if (co != null)

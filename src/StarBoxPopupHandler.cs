@@ -28,9 +28,9 @@ public class StarBoxPopupHandler : MonoBehaviour,IPopupWnd,IHandlerBase
 
     private void SetStarBox()
     {
-        var useStarCount = DataContainer<Root>.Data.userdata.record.useStarCount;
+        var useStarCount = DataContainer<Data.Root>.Data.userdata.record.useStarCount;
         // Total stars minus useStarCount.
-        var accumulateStarCount = DataContainer<Root>.Data.StarCount() - useStarCount;
+        var accumulateStarCount = DataContainer<Data.Root>.Data.StarCount() - useStarCount;
         // The text shows the full count against 20 while the bar shows only the remainder. For
         // example, 47 reads "47/20" with the bar at 35 (7 of 20). "#,##0" groups thousands, so
         // 1234 becomes "1,234".

@@ -56,6 +56,8 @@ public class WebPost: MonoBehaviour
 		private Dictionary<string, string> dict = new Dictionary<string, string>();
 	}
 
+	public enum Platform { kLoginIn = 1, kShowIDViciFangchenmi, kClickAgree, kClickDisAgree, kTrueName }
+
 	Dictionary<int, int> countdic = new Dictionary<int, int>();
 
 	private static string serverURL;

@@ -1,4 +1,5 @@
 using Sproto;
+using S2CSprotoType;
 
 namespace C2SSprotoType
 {

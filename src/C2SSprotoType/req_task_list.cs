@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Sproto;
+using S2CSprotoType;
 
 namespace C2SSprotoType
 {

@@ -79,7 +79,10 @@ namespace BestHTTP
 			if (fields.Count > 0)
 				message.Content = new FormUrlEncodedContent(fields);
 			CancellationToken abortToken = abortSource.Token;
-			Task.Run(() => Run(message, abortToken));
+			if (!UnityEngine.Networking.WebHosts.Allows(uri))
+				UnityEngine.PlayerLoop.Post(() => Deliver(HTTPRequestStates.Error, null));
+			else
+				Task.Run(() => Run(message, abortToken));
 			return this;
 		}
 

@@ -92,7 +92,7 @@ namespace PriveLio.Promotion
         /// <summary>
         /// load video ad
         /// </summary>
-        public virtual void Load(Action<bool> onLoaded)
+        public virtual void Load(Action<bool> onLoaded = null)
         {
             Debugger.Assert(false, "PriveLio.Promotion.Video.Load(). You have to override this method.");
         }

@@ -110,7 +110,7 @@ namespace UnityEngine
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 List<string> segments = Split(line, '|');
                 List<string> head = Split(segments[0], ' ');
-                string path = head[0];
+                string path = Unquote(head[0]);
                 GameObject go = Node(path, objects, asset, roots);
                 root = root ?? go;
                 foreach (string flag in head.Skip(1))

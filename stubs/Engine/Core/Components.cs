@@ -456,6 +456,7 @@ namespace UnityEngine
         public static bool enabled = true;
         public static void Label(Rect r, string text) { }
         public static void Label(Rect r, string text, GUIStyle s) { }
+        public static void Label(Rect r, Texture image, GUIStyle s) { }
         public static bool Button(Rect r, string text) => false;
         public static bool Button(Rect r, string text, GUIStyle s) => false;
         public static void Box(Rect r, string text) { }

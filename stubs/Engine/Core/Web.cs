@@ -27,6 +27,12 @@ namespace UnityEngine
                 done = true;
                 return;
             }
+            if (!Networking.WebHosts.Allows(url))
+            {
+                error = "Cannot resolve destination host";
+                done = true;
+                return;
+            }
             Task.Run(async () =>
             {
                 try
@@ -73,6 +79,15 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
+    // The hosts that the stand-in's web requests may reach (a setting; loopback by default). A request to any other
+    // host fails at once, as it would offline, so no run reaches an address written in the code.
+    public static class WebHosts
+    {
+        public static readonly HashSet<string> Allowed = new HashSet<string> { "127.0.0.1", "localhost" };
+        public static bool Allows(string url) => Uri.TryCreate(url, UriKind.Absolute, out Uri u) && Allows(u);
+        public static bool Allows(Uri u) => u.IsAbsoluteUri && Allowed.Contains(u.Host);
+    }
+
     public class DownloadHandler
     {
         internal Fetch fetch;

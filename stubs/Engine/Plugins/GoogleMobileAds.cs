@@ -74,4 +74,89 @@ namespace GoogleMobileAds.Api
 			return null;
 		}
 	}
+
+	public enum AdPosition
+	{
+		Top,
+		Bottom
+	}
+
+	public class AdSize
+	{
+		public static readonly AdSize SmartBanner = new AdSize();
+	}
+
+	// Like the rewarded video: no interstitial ever fills, so only OnAdFailedToLoad is raised.
+	public class InterstitialAd
+	{
+		public event EventHandler<EventArgs> OnAdLoaded;
+		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdOpening;
+		public event EventHandler<EventArgs> OnAdClosed;
+
+		public InterstitialAd(string adUnitId)
+		{
+		}
+
+		public bool IsLoaded()
+		{
+			return false;
+		}
+
+		public void LoadAd(AdRequest request)
+		{
+			UnityEngine.PlayerLoop.Post(() =>
+			{
+				EventHandler<AdFailedToLoadEventArgs> handler = OnAdFailedToLoad;
+				if (handler != null)
+					handler(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+			});
+		}
+
+		public void Show()
+		{
+		}
+
+		public void Destroy()
+		{
+		}
+	}
+
+	// No banner ever fills either; an empty banner takes no height.
+	public class BannerView
+	{
+		public event EventHandler<EventArgs> OnAdLoaded;
+		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+		public BannerView(string adUnitId, AdSize size, AdPosition position)
+		{
+		}
+
+		public void LoadAd(AdRequest request)
+		{
+			UnityEngine.PlayerLoop.Post(() =>
+			{
+				EventHandler<AdFailedToLoadEventArgs> handler = OnAdFailedToLoad;
+				if (handler != null)
+					handler(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+			});
+		}
+
+		public float GetHeightInPixels()
+		{
+			return 0f;
+		}
+
+		public void Show()
+		{
+		}
+
+		public void Hide()
+		{
+		}
+
+		public void Destroy()
+		{
+		}
+	}
 }

@@ -1,0 +1,89 @@
+namespace C2SSprotoType
+{
+	public class req_change_pay_type
+	{
+		public class request : Sproto.SprotoTypeBase
+		{
+			public request() : base(max_field_count) {
+			}
+			public request(byte[] buffer) : base(max_field_count, buffer) {
+				decode();
+			}
+
+			private long _pay_type;
+			public long pay_type {
+				get { return _pay_type; }
+				set { has_field.set_field((int)_Fields.pay_type, true); _pay_type = value;}
+			}
+
+			public bool HasPay_type {
+				get { return has_field.has_field((int)_Fields.pay_type); }
+			}
+
+			private enum _Fields
+			{
+				pay_type = 0, 
+			}
+			private static int max_field_count = (int)_Fields.pay_type + 1;
+
+			protected override void decode() {
+				int tag = -1;
+				while( -1 != (tag = deserialize.read_tag()) ) {
+					switch( tag ) {
+						case (int)_Fields.pay_type:
+							pay_type = deserialize.read_integer();
+							break;
+						default:
+							deserialize.read_unknow_data(); 
+							break; } } }
+
+			public override int encode(Sproto.SprotoStream stream) {
+				serialize.open(stream);
+				if( has_field.has_field((int)_Fields.pay_type) ) {
+					serialize.write_integer(pay_type, (int)_Fields.pay_type);
+				}
+				return serialize.close(); } }
+
+		public class response : Sproto.SprotoTypeBase
+		{
+			public response() : base(max_field_count) {
+			}
+			public response(byte[] buffer) : base(max_field_count, buffer) {
+				decode();
+			}
+
+			private long _error_code;
+			public long error_code {
+				get { return _error_code; }
+				set { has_field.set_field((int)_Fields.error_code, true); _error_code = value;}
+			}
+
+			public bool HasError_code {
+				get { return has_field.has_field((int)_Fields.error_code); }
+			}
+
+			private enum _Fields
+			{
+				error_code = 0, 
+			}
+			private static int max_field_count = (int)_Fields.error_code + 1;
+
+			protected override void decode() {
+				int tag = -1;
+				while( -1 != (tag = deserialize.read_tag()) ) {
+					switch( tag ) {
+						case (int)_Fields.error_code:
+							error_code = deserialize.read_integer();
+							break;
+						default:
+							deserialize.read_unknow_data(); 
+							break; } } }
+
+			public override int encode(Sproto.SprotoStream stream) {
+				serialize.open(stream);
+				if( has_field.has_field((int)_Fields.error_code) ) {
+					serialize.write_integer(error_code, (int)_Fields.error_code);
+				}
+				return serialize.close(); } }
+	}
+}

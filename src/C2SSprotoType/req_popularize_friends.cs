@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+
+namespace C2SSprotoType
+{
+	public class req_popularize_friends
+	{
+		public class request : Sproto.SprotoTypeBase
+		{
+			public request() : base(max_field_count) {
+			}
+			public request(byte[] buffer) : base(max_field_count, buffer) {
+				decode();
+			}
+
+			private enum _Fields
+			{
+			}
+			private static int max_field_count = 0;
+
+			protected override void decode() {
+				int tag = -1;
+				while( -1 != (tag = deserialize.read_tag()) ) {
+					switch( tag ) {
+						default:
+							deserialize.read_unknow_data(); 
+							break; } } }
+
+			public override int encode(Sproto.SprotoStream stream) {
+				serialize.open(stream);
+				return serialize.close(); } }
+
+		public class response : Sproto.SprotoTypeBase
+		{
+			public response() : base(max_field_count) {
+			}
+			public response(byte[] buffer) : base(max_field_count, buffer) {
+				decode();
+			}
+
+			private long _error_code;
+			public long error_code {
+				get { return _error_code; }
+				set { has_field.set_field((int)_Fields.error_code, true); _error_code = value;}
+			}
+
+			public bool HasError_code {
+				get { return has_field.has_field((int)_Fields.error_code); }
+			}
+
+			private List<popularize_item> _friends;
+			public List<popularize_item> friends {
+				get { return _friends; }
+				set { has_field.set_field((int)_Fields.friends, true); _friends = value;}
+			}
+
+			public bool HasFriends {
+				get { return has_field.has_field((int)_Fields.friends); }
+			}
+
+			private enum _Fields
+			{
+				error_code = 0, 
+				friends = 1, 
+			}
+			private static int max_field_count = (int)_Fields.friends + 1;
+
+			protected override void decode() {
+				int tag = -1;
+				while( -1 != (tag = deserialize.read_tag()) ) {
+					switch( tag ) {
+						case (int)_Fields.error_code:
+							error_code = deserialize.read_integer();
+							break;
+						case (int)_Fields.friends:
+							friends = deserialize.read_obj_list<popularize_item>();
+							break;
+						default:
+							deserialize.read_unknow_data(); 
+							break; } } }
+
+			public override int encode(Sproto.SprotoStream stream) {
+				serialize.open(stream);
+				if( has_field.has_field((int)_Fields.error_code) ) {
+					serialize.write_integer(error_code, (int)_Fields.error_code);
+				}
+				if( has_field.has_field((int)_Fields.friends) ) {
+					serialize.write_obj<popularize_item>(friends, (int)_Fields.friends);
+				}
+				return serialize.close(); } }
+	}
+}

@@ -1,0 +1,4 @@
+// GameManager.Player; the player's data itself lives in PlayerModel.
+public class GamePlayer
+{
+}
