@@ -18,7 +18,7 @@ using UnityEngine.UI;
 
 static class Program
 {
-    const string Help = "commands: press <path> | type <path> <text> | touch x y | drag x1 y1 x2 y2 | back | wait <seconds> | panels | quit"
+    const string Help = "commands: press <path> | hold <path> <seconds> | type <path> <text> | touch x y | drag x1 y1 x2 y2 | back | wait <seconds> | panels | look <path> | quit"
         + "\n(a path is \"a/b/c\", quoted when it holds spaces; a panel is found by its prefab name, e.g. LoginPanel/loginBtn)";
     static readonly BlockingCollection<string> lines = new BlockingCollection<string>();
 
@@ -65,7 +65,19 @@ static class Program
         {
             case "quit": return false;
             case "panels": break;
-            case "wait": PlayerLoop.RunFrames((int)Math.Ceiling(Num(w[1]) / PlayerLoop.FrameTime)); break;
+            case "look":
+                GameObject seen = Find(rest.Trim('"'));
+                foreach (Text t in seen.GetComponentsInChildren<Text>())
+                    if (t.text.Length > 0) Console.WriteLine("  " + t.transform.parent.name + "/" + t.name + ": " + t.text);
+                break;
+            case "wait": Wait(Num(w[1])); break;
+            case "hold":
+                GameObject held = Find(w[1].Trim('"'));
+                EventSystem.Down(held);
+                Wait(Num(w[2]));
+                EventSystem.Up(held);
+                PlayerLoop.RunFrame();
+                break;
             case "back": Input.PressKey(KeyCode.Escape); PlayerLoop.RunFrame(); break;
             case "press": Press(Find(rest.Trim('"'))); PlayerLoop.RunFrame(); break;
             case "type":
@@ -81,6 +93,16 @@ static class Program
             default: Console.WriteLine(Help); break;
         }
         return true;
+    }
+
+    // Frames at the pace of wall time, so that the server's answers arrive as they would.
+    static void Wait(float seconds)
+    {
+        for (int i = (int)Math.Ceiling(seconds / PlayerLoop.FrameTime); i > 0; i--)
+        {
+            PlayerLoop.RunFrame();
+            Thread.Sleep((int)(1000 * PlayerLoop.FrameTime));
+        }
     }
 
     static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);

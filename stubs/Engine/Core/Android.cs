@@ -13,6 +13,7 @@ namespace UnityEngine
         public struct Call { public string target, method; public object[] args; }
         public static readonly List<Call> Calls = new List<Call>();
         public static readonly Dictionary<string, Func<object[], object>> Answers = new Dictionary<string, Func<object[], object>>();
+        static AndroidPhone() { Phone.Install(); }
 
         // As the Java side's UnityPlayer.UnitySendMessage: delivered on the main thread in the next frame.
         public static void UnitySendMessage(string objectName, string method, string message) =>

@@ -97,15 +97,21 @@ namespace UnityEngine.EventSystems
         public bool IsPointerOverGameObject() => false;
         public bool IsPointerOverGameObject(int id) => false;
 
-        // Sends a pointer press (down, up, click) to a UI object, as a tap on it would; returns whether any handler took it.
-        public static bool Tap(GameObject target)
+        // What a finger does on a UI object: Down, then Up (up and click); Tap is both at once. Each returns whether
+        // any handler took it.
+        public static bool Tap(GameObject target) => Down(target) | Up(target);
+        public static bool Down(GameObject target)
         {
             var e = new PointerEventData(current) { pointerPress = target };
-            bool any = false;
-            foreach (var h in target.GetComponents<IPointerDownHandler>()) { h.OnPointerDown(e); any = true; }
-            foreach (var h in target.GetComponents<IPointerUpHandler>()) { h.OnPointerUp(e); any = true; }
-            foreach (var h in target.GetComponents<IPointerClickHandler>()) { h.OnPointerClick(e); any = true; }
-            return any;
+            foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(e);
+            return target.GetComponents<IPointerDownHandler>().Length > 0;
+        }
+        public static bool Up(GameObject target)
+        {
+            var e = new PointerEventData(current) { pointerPress = target };
+            foreach (var h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(e);
+            foreach (var h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(e);
+            return target.GetComponents<IPointerUpHandler>().Length + target.GetComponents<IPointerClickHandler>().Length > 0;
         }
     }
 
