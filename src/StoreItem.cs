@@ -49,16 +49,16 @@ public class StoreItem:MonoBehaviour
                 DWATTHelper.logEvent("Buy_Coin", iap, "");
                 // Clearing and saving the flag means the first-purchase event is logged only once
                 // per saved record.
-                if (Data.DataContainer<Data.Root>.Data.userdata.record.isFirstBuyIAP)
+                if (DataContainer<Data.Root>.Data.userdata.record.isFirstBuyIAP)
                 {
                     // Inside a level this is the next level number, so level 12 gives 13.
                     // Otherwise it is Director's last level. It is logged as pack_level, for
                     // example "2_13".
-                    int lastLevel = Data.DataContainer<Data.Root>.Data.currentLevel != null ? Data.DataContainer<Data.Root>.Data.currentLevel.levelNumber + 1 : Director.GetLastLevelNumber();
+                    int lastLevel = DataContainer<Data.Root>.Data.currentLevel != null ? DataContainer<Data.Root>.Data.currentLevel.levelNumber + 1 : Director.GetLastLevelNumber();
                     int packNum = Director.GetPackNumber(lastLevel);
                     DWATTHelper.logEvent("FirstBuyIAP", string.Format("{0}_{1}", packNum, lastLevel),iap);
-                    Data.DataContainer<Data.Root>.Data.userdata.record.isFirstBuyIAP = false;
-                    Data.DataContainer<Data.Root>.Data.userdata.SaveContext();
+                    DataContainer<Data.Root>.Data.userdata.record.isFirstBuyIAP = false;
+                    DataContainer<Data.Root>.Data.userdata.SaveContext();
                 }
                 PriveLio.Diagnostics.Debugger.Assert(Wallet.GetItemCount(item.rewards[0].itemId) == itemCount + addItemCount, iap + " purchase error");
             }

@@ -4,11 +4,6 @@ namespace Data
 	{
 		void Load(string postfix);
 	}
-
-	// StoreItem names the container through this namespace.
-	public class DataContainer<T> : global::DataContainer<T> where T : class, IDataSet, new()
-	{
-	}
 }
 
 // Holds the data set in use. The postfix names the folder under Assets/Data/text; Data loads it on
