@@ -67,8 +67,11 @@ static class Program
             case "panels": break;
             case "look":
                 GameObject seen = Find(rest.Trim('"'));
-                foreach (Text t in seen.GetComponentsInChildren<Text>())
-                    if (t.text.Length > 0) Console.WriteLine("  " + t.transform.parent.name + "/" + t.name + ": " + t.text);
+                foreach (Component c in seen.GetComponentsInChildren<Component>())
+                {
+                    string shown = c is Text t ? t.text : c is TMPro.TMP_Text tmp ? tmp.text : c is tk2dTextMesh mesh ? mesh.text : null;
+                    if (!string.IsNullOrEmpty(shown)) Console.WriteLine("  " + c.transform.parent.name + "/" + c.name + ": " + shown);
+                }
                 break;
             case "wait": Wait(Num(w[1])); break;
             case "hold":

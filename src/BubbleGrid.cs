@@ -1088,7 +1088,7 @@ public class BubbleGrid : MonoBehaviour
 	/// </summary>
 	public void Destroy(int x, int y, bool isDrop = false)
 	{
-		if(grid[x,y] == null) return;
+		if(!IsValidPoint(x, y) || grid[x,y] == null) return;
 
 		if(!IsMatchableWithoutColor(grid[x,y].bubbleInfo.t) && !isDrop)
 		{

@@ -522,7 +522,7 @@ public partial class PuzzleCtrl : MonoBehaviour
     private void MouseTouch()
     {
         // Aiming is only handled while no shot is in flight.
-        if (shooterState != ShooterState.None)
+        if (shooterState != ShooterState.Stay)
             return;
 
         RaycastHit[] allHits = Physics.RaycastAll(viewCamera.ScreenPointToRay(Input.mousePosition));

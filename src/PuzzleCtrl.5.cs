@@ -296,16 +296,16 @@ public partial class PuzzleCtrl : MonoBehaviour
     /// Shows the combined drop bonus once the falls have had time to land.
     /// </summary>
     System.Collections.IEnumerator CoDropComboAnimation(float returnTime) {
+        // The bonus is this shot's summed drop score times the multiplier for its combo, read before
+        // the wait: the next shot may reset both (dropCombo to -1) in the meantime.
+        var totalScore = scoreInfo.dropScore * scoreInfo.dropComboMultiple[scoreInfo.dropCombo];
+        var pos = GetComboPosition(scoreInfo.dropComboPositions);
         yield return new WaitForSeconds(returnTime);
 
-        var pos = GetComboPosition(scoreInfo.dropComboPositions);
        var obj = BMPool.GetItem<BubbleComboScoreHandler>("BubbleComboScore");
         obj.transform.SetParent(transform.parent);
         obj.transform.position = pos + Vector3.back * 55.0f;
         
-        // The bonus is the summed drop score times the multiplier for the current combo; dropCombo
-        // must be a valid index into dropComboMultiple.
-        var totalScore = scoreInfo.dropScore * scoreInfo.dropComboMultiple[scoreInfo.dropCombo];
         var wordList = new string[] { "GOOD!", "GREAT!", "COOL!", "NICE!", "AWESOME!", "AMAZING!" };
         var word = string.Format("{0}\n{1}", totalScore, wordList[UnityEngine.Random.Range(0, wordList.Length)]);
 

@@ -428,8 +428,11 @@ public partial class PuzzleCtrl : MonoBehaviour {
 			if (shooter == null) return;
 			Shoot();
 		}
-		else if (shooterState == ShooterState.Park)
+		else if (shooterState == ShooterState.Park) {
+			// Parks once: Match (or the drop tutorial it asks for) sets Stay again.
+			shooterState = ShooterState.None;
 			Park();
+		}
 	}
 
 	public void Park(bool isUsingItem = false) {

@@ -76,6 +76,12 @@ namespace Tests
             Frames(1);
         }
 
+        // A click on a tk2d UI item (the buttons of the game's scenes and popups), by its path.
+        public void Click(string path) { Find(path).GetComponent<tk2dUIItem>().SimulateClick(); Frames(1); }
+
+        // A touch at a screen point: pressed for a frame, then released (the example's "touch x y").
+        public void Touch(Vector3 screen) { Input.SetMouse(screen, true); Frames(1); Input.SetMouse(screen, false); Frames(1); }
+
         public void Type(string path, string text) { Find(path).GetComponent<InputField>().Type(text); Frames(1); }
 
         public string Text(string path) => Find(path).GetComponent<Text>().text;

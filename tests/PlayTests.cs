@@ -1,0 +1,271 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using C = C2SSprotoType;
+
+namespace Tests
+{
+    // The level map and play: from the hall's generalGame to a level of the shipped data, aimed and shot by touches.
+    public class PlayTests
+    {
+        static PuzzleCtrl Puzzle => Object.FindObjectOfType<PuzzleCtrl>();
+        static Data.Level Level(int index) => DataContainer<Data.Root>.Data.packages[0].levels[index];
+        static bool Idle(PuzzleCtrl p) => p.State != GAMESTATE.PLAY || (p.shooterState == ShooterState.Stay && p.Pump == p.idlePump && p.ballChangeState == BallChangeState.None);
+
+        // Logs in, opens the level map from the hall, starts the level of the map's button and closes its hint.
+        static PuzzleCtrl Start(GameHost host, string button)
+        {
+            host.Press("LoginPanel/loginBtn");
+            Assert.True(host.Until(() => GameHost.Open<HallPanelHandler>() != null), "the hall did not open");
+            host.Frames(2);
+            host.Press("HallPanel/GameItem/generalGame");
+            Assert.True(host.Until(() => Scene.CurrentScene() != null && Scene.CurrentScene().name == "LevelScene", 20), "no level map");
+            host.Click("LevelScene/Levels/" + button);
+            Assert.True(host.Until(() => Scene.IsPopupOpen("ReadyPopup")));
+            host.Click("ReadyPopup/btnPlay");
+            Assert.True(host.Until(() => Scene.IsPopupOpen("TutorialPopup"), 20), "the level did not start");
+            host.Frames(10);
+            foreach (string close in new[] { "down", "click" })
+                if (GameHost.Find("TutorialPopup/small/btn/" + close).activeInHierarchy) { host.Click("TutorialPopup/small/btn/" + close); break; }
+            Assert.True(host.Until(() => !Scene.IsPopupOpen("TutorialPopup") && Puzzle.State == GAMESTATE.PLAY && Idle(Puzzle)));
+            // The hint's guide moved the aim; a touch right after it would count as a jitter of that aim.
+            host.Frames(10);
+            return Puzzle;
+        }
+
+        // A touch at the world point over the board, then frames until the shot is resolved.
+        static void Shoot(GameHost host, PuzzleCtrl puzzle, float x, float y)
+        {
+            host.Touch(Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)));
+            Assert.True(host.Until(() => Idle(puzzle)), "the shot did not settle");
+        }
+
+        [Fact] public void LevelClearedFromTheMap() => Isolated.Run(typeof(PlayTests), nameof(ClearScenario));
+        public static void ClearScenario()
+        {
+            using (var host = new GameHost())
+            {
+                // 17 stars on the server's levels 2..7: clearing level 1 with 3 fills the star meter (20), which pays.
+                var levels = new List<C.user_info_level>();
+                for (int i = 1; i <= 6; i++) levels.Add(new C.user_info_level { normal_level = i, normal_star = i < 6 ? 3 : 2 });
+                lock (host.Server.Gate) host.Server.Accounts["qa1"].Levels = levels;
+                long gold = host.Server.Accounts["qa1"].Gold;
+                int coins = PriveLio.Wallet.GetItemCount("coin");
+
+                PuzzleCtrl puzzle = Start(host, "Level1");
+                Assert.Equal(21, puzzle.grid.GetRemainCount());
+                Assert.Equal(10, puzzle.remainCount);
+                // Level 1: two rows of red and red shooters. A shot straight up joins them: 22 pops of 10 points.
+                Shoot(host, puzzle, 0, 2);
+                Assert.Equal(0, puzzle.grid.GetRemainCount());
+                Assert.Equal(1, puzzle.MoveCount);
+                Assert.True(host.Until(() => Scene.IsPopupOpen("ClearPopup"), 20), "no clear popup");
+                // Bonus time fires the 9 moves left for 500 each.
+                Assert.Equal(220 + 9 * 500, puzzle.scoreInfo.score);
+                Assert.Equal(3, puzzle.scoreInfo.star);
+
+                Data.Level level = Level(0);
+                Assert.True(level.record.isClear);
+                Assert.Equal(3, level.record.starCount);
+                Assert.Equal(puzzle.scoreInfo.score, level.record.bestScore);
+                Assert.False(Level(1).record.locked);
+                Assert.Equal(3, Singleton<PlayerModel>.Instance.Levels[0].normal_star);
+                // The meter's chest pays 5 coins into the Wallet and reports them to the server.
+                Assert.True(host.Until(() => GameHost.Find("ClearPopup/rewardBox/btnClaim2").activeInHierarchy || GameHost.Find("ClearPopup/rewardBox/btnClaim").activeInHierarchy, 10));
+                Assert.Equal(coins + 5, PriveLio.Wallet.GetItemCount("coin"));
+                Assert.True(host.Until(() => { lock (host.Server.Gate) return host.Server.Accounts["qa1"].Gold == gold + 5; }));
+                Assert.True(host.Until(() => Singleton<PlayerModel>.Instance.Gold == gold + 5));
+                lock (host.Server.Gate) Assert.Equal(3, host.Server.Accounts["qa1"].Levels.Find(l => l.normal_level == 0).normal_star);
+
+                host.Click(GameHost.Find("ClearPopup/rewardBox/btnClaim").activeInHierarchy ? "ClearPopup/rewardBox/btnClaim" : "ClearPopup/rewardBox/btnClaim2");
+                host.Frames(90);
+                host.Click("ClearPopup/btnClose");
+                Assert.True(host.Until(() => !Scene.IsPopupOpen("ClearPopup") && Scene.CurrentScene().name == "LevelScene"));
+                // The map shows the level's 3 stars, the 20 stars in all and the coins.
+                Assert.True(GameHost.Find("LevelScene/Levels/Level1/star3").activeSelf);
+                Assert.Equal("20", GameHost.Find("SettingOverlay/right/star/count").GetComponent<TMPro.TextMeshPro>().text);
+                Assert.Equal(string.Format("{0:#,##0}", gold + 5), GameHost.Find("SettingOverlay/right/coin/count").GetComponent<TMPro.TextMeshPro>().text);
+            }
+        }
+
+        [Fact] public void LevelLostAfterGivingUp() => Isolated.Run(typeof(PlayTests), nameof(FailScenario));
+        public static void FailScenario()
+        {
+            using (var host = new GameHost())
+            {
+                // Level 2 (index 1) gives 2 moves for 63 bubbles.
+                PuzzleCtrl puzzle = Start(host, "Level2");
+                int tries = Level(1).record.tryCount;
+                Shoot(host, puzzle, -3, 2);
+                Assert.Equal(1, puzzle.remainCount);
+                Shoot(host, puzzle, 3, 2);
+                Assert.True(host.Until(() => Scene.IsPopupOpen("ContinuePopup")), "no continue popup");
+                Assert.Equal(GAMESTATE.OVER, puzzle.State);
+                Assert.Equal(0, puzzle.remainCount);
+                host.Frames(10);
+                host.Click("ContinuePopup/btnNo");
+                Assert.True(host.Until(() => Scene.IsPopupOpen("FailPopup")), "no fail popup");
+                Assert.Equal(tries + 1, Level(1).record.tryCount);
+                Assert.Equal(1, Level(1).record.continueImpCount);
+                host.Frames(10);
+                host.Click("FailPopup/btnClose");
+                Assert.True(host.Until(() => !Scene.IsPopupOpen("FailPopup") && Scene.CurrentScene().name == "LevelScene"));
+                Assert.False(Level(1).record.isFirstAttempt);
+            }
+        }
+
+        // The rules on small boards built in code, played as the editor's play-test does (items free, no hints, no
+        // records). Rows are strings of colours (R G B Y P O, "." empty); shots are the shooter's colours in order.
+        static Data.Level Board(string shots, params string[] rows)
+        {
+            const string colours = "RGBYPO";
+            var level = new Data.Level();
+            var bubbles = new List<Data.Bubble>();
+            for (int y = 0; y < rows.Length; y++)
+                for (int x = 0; x < rows[y].Length; x++)
+                    if (rows[y][x] != '.') bubbles.Add(new Data.Bubble { x = x, y = y, c = colours.IndexOf(rows[y][x]) });
+            level.bubbles = bubbles.ToArray();
+            level.boardCondition.moveCount = 20;
+            level.boardCondition.color = new[] { 0, 1, 2, 3 };
+            level.boardCondition.startColor = shots.Select(c => colours.IndexOf(c)).ToArray();
+            level.boardCondition.starScore = new[] { 100, 200, 300 };
+            return level;
+        }
+
+        static PuzzleCtrl Play(GameHost host, Data.Level level)
+        {
+            DataContainer<Data.Root>.Data.currentPackage = DataContainer<Data.Root>.Data.packages[0];
+            DataContainer<Data.Root>.Data.currentLevel = level;
+            if (Puzzle == null)
+            {
+                GameManager._Instance.ChangeScene(EnumSceneType.Play);
+                Assert.True(host.Until(() => Scene.CurrentScene() != null && Scene.CurrentScene().name == "LevelScene", 20));
+                Scene.ChangeTo("PlayScene", new Dictionary<string, object> { { "isEdit", true } });
+            }
+            else
+                Object.FindObjectOfType<PlaySceneHandler>().Init();
+            Assert.True(host.Until(() => Puzzle != null && Puzzle.State == GAMESTATE.PLAY && Idle(Puzzle) && !Scene.IsPopupOpen("ReadyRibbonPopup")));
+            return Puzzle;
+        }
+
+        static void ShootAt(GameHost host, PuzzleCtrl p, int x, int y)
+        {
+            Vector3 at = p.grid.transform.position + Coordinate.PuzzleToWorld(x, y);
+            Shoot(host, p, at.x, at.y);
+        }
+
+        static int Count(PuzzleCtrl p, int colour) => p.grid.GetRemainBubbles().Count(b => b.bubbleInfo.c == colour);
+
+        // Cells apart on the hex grid (odd rows shifted right half a cell).
+        static int Distance(int x1, int y1, int x2, int y2)
+        {
+            int q1 = x1 - (y1 - (y1 & 1)) / 2, q2 = x2 - (y2 - (y2 & 1)) / 2;
+            int dq = q1 - q2, dr = y1 - y2;
+            return System.Math.Max(System.Math.Abs(dq), System.Math.Max(System.Math.Abs(dr), System.Math.Abs(dq + dr)));
+        }
+
+        [Fact] public void ThreeOrMoreOfAColourPop() => Isolated.Run(typeof(PlayTests), nameof(MatchScenario));
+        public static void MatchScenario()
+        {
+            using (var host = new GameHost())
+            {
+                PuzzleCtrl p = Play(host, Board("RGB", "RR...G..BB."));
+                ShootAt(host, p, 0, 1);
+                Assert.Equal(0, Count(p, 0));
+                Assert.Equal(30, p.scoreInfo.score);
+                ShootAt(host, p, 5, 1);
+                Assert.Equal(2, Count(p, 1));
+                Assert.Equal(30, p.scoreInfo.score);
+                ShootAt(host, p, 8, 1);
+                Assert.Equal(0, Count(p, 2));
+                Assert.Equal(60, p.scoreInfo.score);
+                Assert.Equal(17, p.remainCount);
+            }
+        }
+
+        [Fact] public void WhatHangsFromPoppedBubblesDrops() => Isolated.Run(typeof(PlayTests), nameof(DropScenario));
+        public static void DropScenario()
+        {
+            using (var host = new GameHost())
+            {
+                // The green in row 2 hangs from a red of row 1; both reds hang from the blue. A shot at them pops the three.
+                PuzzleCtrl p = Play(host, Board("R", "G...B......", "...RR.....", "...G......."));
+                ShootAt(host, p, 4, 1);
+                Assert.Equal(2, p.grid.GetRemainCount());
+                Assert.NotNull(p.grid.Get(0, 0));
+                Assert.NotNull(p.grid.Get(4, 0));
+                // At once a shot that pops nothing; then 3 pops of 10, the drop of 20 when it lands, the drop combo's 20.
+                ShootAt(host, p, 8, 1);
+                Assert.Equal(3, p.grid.GetRemainCount());
+                Assert.True(host.Until(() => p.scoreInfo.score == 70, 5), "score " + p.scoreInfo.score);
+            }
+        }
+
+        [Fact] public void ThePathBouncesOffTheWall() => Isolated.Run(typeof(PlayTests), nameof(BounceScenario));
+        public static void BounceScenario()
+        {
+            using (var host = new GameHost())
+            {
+                PuzzleCtrl p = Play(host, Board("R", "BBBBBRBBBBB"));
+                // 60 degrees up to the left: the straight line leaves the board at the left wall halfway up.
+                Vector3 from = p.currentPosition.transform.position;
+                Vector3 aim = from + new Vector3(-Mathf.Cos(Mathf.PI / 3), Mathf.Sin(Mathf.PI / 3), 0) * 4;
+                host.Touch(Camera.main.WorldToScreenPoint(aim));
+                float least = float.MaxValue;
+                Assert.True(host.Until(() => { if (p.moveShooter != null) least = Mathf.Min(least, p.moveShooter.transform.position.x); return Idle(p); }));
+                Assert.InRange(least, p.minX - 0.01f, p.minX + 0.01f);
+                BubbleHandler landed = p.moveShooter;
+                Assert.Equal(1, landed.bubbleInfo.y);
+                Assert.InRange(landed.transform.position.x, p.minX + 1, 0);
+                Assert.Equal(12, p.grid.GetRemainCount());
+            }
+        }
+
+        [Fact] public void EachItemClearsItsArea() => Isolated.Run(typeof(PlayTests), nameof(ItemsScenario));
+        public static void ItemsScenario()
+        {
+            using (var host = new GameHost())
+            {
+                string[] full = { "RGBYRGBYRGB", "GBYRGBYRGB", "BYRGBYRGBYR", "YRGBYRGBYR" };
+                // Bomb: every bubble within two cells of where it lands.
+                PuzzleCtrl p = Play(host, Board("RR", full));
+                BubbleHandler bomb = UseItem(host, p, "bomb");
+                int bx = bomb.bubbleInfo.x, by = bomb.bubbleInfo.y;
+                Assert.Equal(4, by);
+                for (int y = 0; y < full.Length; y++)
+                    for (int x = 0; x < full[y].Length; x++)
+                        Assert.True((p.grid.Get(x, y) == null) == (Distance(x, y, bx, by) <= 2), "bomb at " + x + "," + y);
+                // Lightning: the row it lands in.
+                p = Play(host, Board("RR", full[0], full[1], full[2], "RG.......B"));
+                Assert.Equal(3, UseItem(host, p, "lightning").bubbleInfo.y);
+                Assert.Equal(32, p.grid.GetRemainCount());
+                Assert.Empty(p.grid.GetBubbleByLine(3));
+                // Rainbow: each colour group it touches (the reds and the greens, not the blue).
+                p = Play(host, Board("RR", "RRRRRGGGGGB"));
+                UseItem(host, p, "rainbow");
+                Assert.Equal(1, p.grid.GetRemainCount());
+                Assert.NotNull(p.grid.Get(10, 0));
+                // Rocket: what lies within 0.7 of its straight line, here the cells over the shooter.
+                p = Play(host, Board("RR", full));
+                UseItem(host, p, "rocket");
+                Assert.Equal(42 - 6, p.grid.GetRemainCount());
+                foreach (var cell in new[] { (5, 0), (4, 1), (5, 1), (5, 2), (4, 3), (5, 3) })
+                    Assert.Null(p.grid.Get(cell.Item1, cell.Item2));
+            }
+        }
+
+        // Takes the item from the Wallet by its button and fires it straight up.
+        static BubbleHandler UseItem(GameHost host, PuzzleCtrl p, string item)
+        {
+            PriveLio.Wallet.Gain(item, 1);
+            host.Click("PlayScene/Form/PuzzleCtrl/LowerCenter/bottom/button/" + item);
+            Assert.True(host.Until(() => p.itemShooter != null && p.ballChangeState == BallChangeState.None));
+            BubbleHandler shot = p.itemShooter;
+            Shoot(host, p, 0, 2);
+            Assert.Equal(0, PriveLio.Wallet.GetItemCount(item));
+            host.Frames(60);
+            return shot;
+        }
+    }
+}
