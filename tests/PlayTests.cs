@@ -112,6 +112,11 @@ namespace Tests
                 host.Click("FailPopup/btnClose");
                 Assert.True(host.Until(() => !Scene.IsPopupOpen("FailPopup") && Scene.CurrentScene().name == "LevelScene"));
                 Assert.False(Level(1).record.isFirstAttempt);
+                // A locked level doesn't open.
+                Assert.True(DataContainer<Data.Root>.Data.packages[1].levels[19].record.locked);
+                host.Click("LevelScene/Levels/Level30");
+                host.Frames(30);
+                Assert.False(Scene.IsPopupOpen("ReadyPopup"));
             }
         }
 
