@@ -13,15 +13,18 @@ namespace Tests
         static Data.Level Level(int index) => DataContainer<Data.Root>.Data.packages[0].levels[index];
         static bool Idle(PuzzleCtrl p) => p.State != GAMESTATE.PLAY || (p.shooterState == ShooterState.Stay && p.Pump == p.idlePump && p.ballChangeState == BallChangeState.None);
 
-        // Logs in, opens the level map from the hall, starts the level of the map's button and closes its hint.
-        static PuzzleCtrl Start(GameHost host, string button)
+        // Logs in, opens the level map from the hall, starts the level of the map's button and closes its hint. The map
+        // shows 30 buttons around the current level and can't scroll here: a level of package 0 out of view (index) is
+        // opened as its button would open it.
+        static PuzzleCtrl Start(GameHost host, string button, int index = -1)
         {
             host.Press("LoginPanel/loginBtn");
             Assert.True(host.Until(() => GameHost.Open<HallPanelHandler>() != null), "the hall did not open");
             host.Frames(2);
             host.Press("HallPanel/GameItem/generalGame");
             Assert.True(host.Until(() => Scene.CurrentScene() != null && Scene.CurrentScene().name == "LevelScene", 20), "no level map");
-            host.Click("LevelScene/Levels/" + button);
+            if (index < 0) host.Click("LevelScene/Levels/" + button);
+            else Object.FindObjectOfType<LevelSceneHandler>().OnClickLevel(DataContainer<Data.Root>.Data.packages[0], Level(index));
             Assert.True(host.Until(() => Scene.IsPopupOpen("ReadyPopup")));
             host.Click("ReadyPopup/btnPlay");
             Assert.True(host.Until(() => Scene.IsPopupOpen("TutorialPopup"), 20), "the level did not start");
@@ -39,6 +42,13 @@ namespace Tests
         {
             host.Touch(Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)));
             Assert.True(host.Until(() => Idle(puzzle)), "the shot did not settle");
+        }
+
+        // The server's record: levels from..to (0-based) cleared with a star each.
+        static void Cleared(GameHost host, int from, int to)
+        {
+            lock (host.Server.Gate)
+                host.Server.Accounts["qa1"].Levels = Enumerable.Range(from, to - from + 1).Select(i => new C.user_info_level { normal_level = i, normal_star = 1 }).ToList();
         }
 
         [Fact] public void LevelClearedFromTheMap() => Isolated.Run(typeof(PlayTests), nameof(ClearScenario));
@@ -260,17 +270,146 @@ namespace Tests
             }
         }
 
-        // Takes the item from the Wallet by its button and fires it straight up.
+        // Gains three of the item as the item store sells them, takes one by its button and fires it straight up.
         static BubbleHandler UseItem(GameHost host, PuzzleCtrl p, string item)
         {
-            PriveLio.Wallet.Gain(item, 1);
+            PriveLio.Wallet.Gain(item, 3, "iap");
             host.Click("PlayScene/Form/PuzzleCtrl/LowerCenter/bottom/button/" + item);
             Assert.True(host.Until(() => p.itemShooter != null && p.ballChangeState == BallChangeState.None));
             BubbleHandler shot = p.itemShooter;
             Shoot(host, p, 0, 2);
-            Assert.Equal(0, PriveLio.Wallet.GetItemCount(item));
+            Assert.Equal(2, PriveLio.Wallet.GetItemCount(item));
             host.Frames(60);
             return shot;
+        }
+
+        [Fact]
+        public void ItemsAndBoosters()
+        {
+            Isolated.Run(typeof(PlayTests), nameof(WalletItemScenario));
+            Isolated.Run(typeof(PlayTests), nameof(BoosterScenario));
+        }
+        public static void WalletItemScenario()
+        {
+            using (var host = new GameHost())
+            {
+                // Level 7 unlocks the bomb; a bomb from the Wallet clears two rings around where it lands.
+                Cleared(host, 0, 5);
+                PuzzleCtrl p = Start(host, "Level7");
+                var cells = p.grid.GetRemainBubbles(false).Select(b => (b.bubbleInfo.x, b.bubbleInfo.y)).ToList();
+                BubbleHandler bomb = UseItem(host, p, "bomb");
+                Assert.Equal("2", GameHost.Find("PlayScene/Form/PuzzleCtrl/LowerCenter/bottom/button/bomb/count").GetComponent<TMPro.TextMeshPro>().text);
+                Assert.Equal(53 - 7, p.grid.GetRemainCount());
+                foreach (var (x, y) in cells)
+                    Assert.True((p.grid.Get(x, y) == null) == (Distance(x, y, bomb.bubbleInfo.x, bomb.bubbleInfo.y) <= 2), "bomb at " + x + "," + y);
+            }
+        }
+        public static void BoosterScenario()
+        {
+            using (var host = new GameHost())
+            {
+                // A normal shot that drops 20 bubbles earns a bomb: the reds pop and the 20 bubbles under them fall.
+                PuzzleCtrl p = Play(host, Board("R", "RRRRRRRRBBB", "GBYG......", "GBYGB......", "GBYG......", "GBYGB......", "GB........."));
+                ShootAt(host, p, 6, 1);
+                Assert.Equal(3, p.grid.GetRemainCount());
+                Assert.True(host.Until(() => p.hasBombBubble), "no bomb after 20 drops");
+                TakeBooster(host, p, "bomb", BubbleType.Bomb);
+                // Seven popping shots in a row earn a rocket: each pops the bottom row, of its colour.
+                p = Play(host, Board("BGRYBGR", "YYYYYYYYYYY", "RRRRRRRRRR", "GGGGGGGGGGG", "BBBBBBBBBB", "YYYYYYYYYYY", "RRRRRRRRRR", "GGGGGGGGGGG", "BBBBBBBBBB"));
+                for (int i = 0; i < 7; i++)
+                {
+                    Assert.False(p.hasRocketBubble);
+                    Shoot(host, p, 0, 2);
+                }
+                Assert.Equal(11, p.grid.GetRemainCount());
+                Assert.True(p.hasRocketBubble);
+                TakeBooster(host, p, "rocket", BubbleType.Rocket);
+            }
+        }
+
+        // An earned booster shows on its item button (no plus to buy one) and its button loads it into the shooter, free.
+        static void TakeBooster(GameHost host, PuzzleCtrl p, string item, BubbleType type)
+        {
+            string button = "PlayScene/Form/PuzzleCtrl/LowerCenter/bottom/button/" + item;
+            Assert.False(GameHost.Find(button + "/plus").activeSelf);
+            host.Click(button);
+            Assert.True(host.Until(() => p.itemShooter != null && p.ballChangeState == BallChangeState.None));
+            Assert.Equal((int)type, p.itemShooter.bubbleInfo.t);
+            Assert.Equal(0, PriveLio.Wallet.GetItemCount(item));
+        }
+
+        [Fact]
+        public void ClearRewardsAndSpinner()
+        {
+            Isolated.Run(typeof(PlayTests), nameof(ClearRewardsScenario));
+            Isolated.Run(typeof(PlayTests), nameof(SpinnerScenario));
+        }
+        public static void ClearRewardsScenario()
+        {
+            using (var host = new GameHost())
+            {
+                // Levels 2..30 cleared and the gift box of 20 levels taken: the daily challenge runs (level 30 is cleared)
+                // and a first clear of level 1 makes 30 cleared levels, the third gift box.
+                Cleared(host, 1, 29);
+                long gold;
+                lock (host.Server.Gate) { host.Server.Accounts["qa1"].Levels.Find(l => l.normal_level == 19).state = 1; gold = host.Server.Accounts["qa1"].Gold; }
+                PuzzleCtrl p = Start(host, null, 0);
+                Shoot(host, p, 0, 2);
+                Assert.True(host.Until(() => Scene.IsPopupOpen("ClearPopup"), 20), "no clear popup");
+                // The day's challenge (none in hour 0, the daily reset) counts the red pops on Mondays, the third star on
+                // Tuesdays, the 9 moves left on Thursdays and the first-attempt clear on Saturdays.
+                if (System.DateTime.Now.Hour != 0)
+                {
+                    int day = (int)System.DateTime.Today.DayOfWeek, count = new[] { 0, 22, 1, 0, 9, 0, 1 }[day];
+                    Assert.Equal(System.DateTime.Today.ToString("yyyy/MM/dd"), PlayerPrefs.GetString("CHALLENGE_DAY"));
+                    Assert.Equal(count, PlayerPrefs.GetInt("CHALLENGE_REACH_COUNT"));
+                    Assert.Equal(1, Director.challengeTryLevel);
+                    Assert.Equal(count + "/" + Common.CHALLENGE_TARGET[day], GameHost.Find("ClearPopup/dailyChallenge/count").GetComponent<TMPro.TextMeshPro>().text);
+                }
+                // The gift box shakes; it opens RewardPopup, whose claim pays 10 coins and reports the gift of 30 levels.
+                Assert.True(GameHost.Find("ClearPopup/levelClearBox/aniStarBox/starBox/open").activeSelf);
+                int coins = PriveLio.Wallet.GetItemCount("coin");
+                host.Click("ClearPopup/levelClearBox");
+                Assert.True(host.Until(() => Scene.IsPopupOpen("RewardPopup") && GameHost.Find("RewardPopup/btnClaim").activeSelf));
+                Assert.Equal("10", GameHost.Find("RewardPopup/box/coin").GetComponent<TMPro.TextMeshPro>().text);
+                host.Click("RewardPopup/btnClaim");
+                Assert.True(host.Until(() => !Scene.IsPopupOpen("RewardPopup")));
+                Assert.Equal(coins + 10, PriveLio.Wallet.GetItemCount("coin"));
+                Assert.Equal(30, Singleton<PlayerModel>.Instance.GiftLevel);
+                Assert.True(host.Until(() => { lock (host.Server.Gate) return host.Server.Accounts["qa1"].Gold == gold + 10 && host.Server.Accounts["qa1"].Levels.Find(l => l.normal_level == 29).state == 1; }));
+                // No gift waits now: the box names level 40, and so does its popup.
+                Assert.False(GameHost.Find("ClearPopup/levelClearBox/aniStarBox/starBox/open").activeSelf);
+                Assert.Equal("关卡 40", GameHost.Find("ClearPopup/levelClearBox/starText").GetComponent<UnityEngine.UI.Text>().text);
+                host.Click("ClearPopup/levelClearBox");
+                Assert.True(host.Until(() => Scene.IsPopupOpen("LevelClearBoxPopup")));
+                Assert.Equal("第 40关", GameHost.Find("LevelClearBoxPopup/levelText").GetComponent<UnityEngine.UI.Text>().text);
+                host.Click("LevelClearBoxPopup/btnClose");
+                Assert.True(host.Until(() => !Scene.IsPopupOpen("LevelClearBoxPopup") && Scene.IsPopupOpen("ClearPopup")));
+            }
+        }
+        public static void SpinnerScenario()
+        {
+            using (var host = new GameHost())
+            {
+                // Level 10 spins about its anchor. A shot at its lower left lands by a green (a green shot goes to the
+                // lower right, by a red) and sticks, and the board turns clockwise (anticlockwise) with it.
+                Cleared(host, 0, 8);
+                PuzzleCtrl p = Start(host, "Level10");
+                Assert.True(p.isSpinner);
+                BubbleHandler shot = p.shooter;
+                float side = shot.bubbleInfo.c == 1 ? 1 : -1;
+                Vector3 centre = p.spinnerCenter.transform.position;
+                Shoot(host, p, centre.x + 2.5f * side, centre.y - 1.3f);
+                Assert.Equal(38, p.grid.GetRemainCount());
+                Assert.Same(shot, p.grid.Get(shot.bubbleInfo.x, shot.bubbleInfo.y));
+                Assert.Same(p.spinnerCenter.transform, shot.transform.parent.parent);
+                float Angle() => Mathf.DeltaAngle(0, p.spinnerCenter.transform.eulerAngles.z);
+                float from = Angle();
+                Vector3 at = shot.transform.position;
+                Assert.True(host.Until(() => Angle() * side > 20), "the board did not turn");
+                Vector3 turned = centre + Quaternion.Euler(0, 0, Angle() - from) * (at - centre);
+                Assert.True(Vector3.Distance(turned, shot.transform.position) < 0.01f, "the shot did not turn with the board");
+            }
         }
     }
 }
