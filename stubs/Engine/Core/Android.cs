@@ -4,7 +4,6 @@
 // returns the default of its type.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -32,17 +31,12 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
         public void Call(string method, params object[] args) => AndroidPhone.Invoke(className, method, args);
         public T Call<T>(string method, params object[] args) => Convert<T>(AndroidPhone.Invoke(className, method, args));
-        public void CallStatic(string method, params object[] args) => AndroidPhone.Invoke(className, method, args);
-        public T CallStatic<T>(string method, params object[] args) => Convert<T>(AndroidPhone.Invoke(className, method, args));
-        public T Get<T>(string field) => GetStatic<T>(field);
         public T GetStatic<T>(string field)
         {
             object v = AndroidPhone.Invoke(className, field, new object[0]);
             if (v == null && typeof(AndroidJavaObject).IsAssignableFrom(typeof(T))) v = new AndroidJavaObject(className + "." + field);
             return Convert<T>(v);
         }
-        public void Set<T>(string field, T value) => AndroidPhone.Invoke(className, field, new object[] { value });
-        public void SetStatic<T>(string field, T value) => Set(field, value);
         static T Convert<T>(object v) => v == null ? default : (T)v;
         public void Dispose() { }
     }
@@ -51,21 +45,12 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className) : base(className) { }
     }
-
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterface;
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
-    }
 }
 
 namespace UnityEngine.Android
 {
     public struct Permission
     {
-        public const string Camera = "android.permission.CAMERA";
-        public const string ExternalStorageRead = "android.permission.READ_EXTERNAL_STORAGE";
-        public const string ExternalStorageWrite = "android.permission.WRITE_EXTERNAL_STORAGE";
         static readonly HashSet<string> granted = new HashSet<string>();
         public static bool HasUserAuthorizedPermission(string p) => granted.Contains(p);
         // The stand-in user grants what is asked.
@@ -75,5 +60,6 @@ namespace UnityEngine.Android
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface ILocalUser { string userName { get; } string id { get; } bool authenticated { get; } }
+    // The game only imports this namespace.
+    internal class NamespaceMarker { }
 }

@@ -13,11 +13,9 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
+        public TextAsset() : this(new byte[0]) { }
         internal TextAsset(byte[] bytes) { data = bytes; }
         public string text => Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 
@@ -25,11 +23,6 @@ namespace UnityEngine
     {
         public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
         public static ScriptableObject CreateInstance(Type t) { return (ScriptableObject)Activator.CreateInstance(t, true); }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
     }
 
     public static class Resources
@@ -77,19 +70,6 @@ namespace UnityEngine
                 return type == typeof(Sprite) ? Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f)) : (Object)Activator.CreateInstance(type, true);
             return null;
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir)) return new T[0];
-            return Directory.GetFiles(dir).Select(f => Path.Combine(path, Path.GetFileNameWithoutExtension(f))).Distinct()
-                .Select(p => Load<T>(p)).Where(o => o != null).ToArray();
-        }
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest { asset = Load(path, type) };
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
-        public static void UnloadAsset(Object o) { }
     }
 
     // Reads a layout: one line per object, "path [!] [tag=T] [layer=N] | Component field=value ... | ...".
@@ -215,7 +195,6 @@ namespace UnityEngine
             float[] n = v.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
             if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
             if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
-            if (type == typeof(Vector4)) return new Vector4(n[0], n[1], n[2], n[3]);
             if (type == typeof(Quaternion)) return Quaternion.Euler(n[0], n[1], n[2]);
             if (type == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
             if (type == typeof(Rect)) return new Rect(n[0], n[1], n[2], n[3]);
@@ -243,16 +222,13 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         readonly string sceneName;
         internal Scene(string name) { sceneName = name; }
         public string name => sceneName;
-        public int buildIndex => Array.IndexOf(SceneManager.BuildList, sceneName);
-        public bool isLoaded => sceneName == SceneManager.current;
-        public bool IsValid() => sceneName != null;
         public GameObject[] GetRootGameObjects() => GameObject.live.Where(g => g.transform.parent == null && !g.dontDestroy).ToArray();
     }
 
@@ -263,12 +239,8 @@ namespace UnityEngine.SceneManagement
         static string[] buildList;
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         internal static string[] BuildList => buildList ?? (buildList = File.ReadAllLines(Path.Combine(Application.dataPath, "Scenes", "BuildSettings.txt")).Select(l => l.Trim()).Where(l => l.Length > 0).ToArray());
-        public static int sceneCountInBuildSettings => BuildList.Length;
 
         public static Scene GetActiveScene() => new Scene(current);
-        public static void LoadScene(int index) => LoadScene(BuildList[index]);
-        public static void LoadScene(string name) => LoadScene(name, LoadSceneMode.Single);
-        public static void LoadScene(string name, LoadSceneMode mode) => PlayerLoop.pendingSceneLoad = () => Load(name, mode);
         public static AsyncOperation LoadSceneAsync(int index) => LoadSceneAsync(BuildList[index]);
         public static AsyncOperation LoadSceneAsync(string name) => LoadSceneAsync(name, LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode)
@@ -290,7 +262,6 @@ namespace UnityEngine.SceneManagement
                 foreach (GameObject g in GameObject.live.ToArray())
                     if (g.transform.parent == null && !g.dontDestroy) g.DestroyTree();
             current = name;
-            Time.timeSinceLevelLoad = 0;
             Layout.Build(file, false);
             sceneLoaded?.Invoke(new Scene(name), mode);
         }

@@ -8,13 +8,9 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1;
+        public Type m_Type0;
         public RequireComponent(Type t) { m_Type0 = t; }
-        public RequireComponent(Type t, Type t1) { m_Type0 = t; m_Type1 = t1; }
     }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } public AddComponentMenu(string m, int o) { } }
 
     public sealed class GameObject : Object
     {
@@ -23,15 +19,10 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool isAsset, dontDestroy, activeSelfFlag = true;
         public int layer;
-        public bool isStatic;
         string tagName = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] types) : this(name, false)
-        {
-            foreach (Type t in types) AddComponent(t);
-        }
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -46,7 +37,6 @@ namespace UnityEngine
         public bool CompareTag(string t) => tagName == t;
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public SceneManagement.Scene scene => new SceneManagement.Scene(dontDestroy ? "DontDestroyOnLoad" : SceneManagement.SceneManager.current);
 
         public void SetActive(bool value)
         {
@@ -83,8 +73,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type need in new[] { r.m_Type0, r.m_Type1 })
-                    if (need != null && GetComponent(need) == null) AddComponent(need);
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             return Add(type, !isAsset);
         }
         internal Component Add(Type type, bool wake)
@@ -126,16 +115,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c));
-        public Component GetComponent(string t) => components.FirstOrDefault(c => c.GetType().Name == t || c.GetType().FullName == t);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public Component[] GetComponents(Type t) => components.Where(c => t.IsInstanceOfType(c)).ToArray();
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type t) => (Component)InTree(this, false).SelectMany(g => g.components).FirstOrDefault(c => t.IsInstanceOfType(c));
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => InTree(this, includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
         public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => InTree(this, includeInactive).SelectMany(g => g.components).Where(c => t.IsInstanceOfType(c)).ToArray();
-        public T GetComponentInParent<T>() => GetComponentsInParent<T>().FirstOrDefault();
         public T[] GetComponentsInParent<T>()
         {
             var found = new List<T>();
@@ -160,14 +144,6 @@ namespace UnityEngine
                 if (!(c is Behaviour b) || b.enabled) any |= Messages.Call(c, m, v, v != null);
             if (!any && o == SendMessageOptions.RequireReceiver) Debug.LogError($"SendMessage {m} has no receiver!");
         }
-        public void SendMessageUpwards(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-        {
-            for (Transform t = transform; t != null; t = t.parent) t.gameObject.SendMessage(m, v, SendMessageOptions.DontRequireReceiver);
-        }
-        public void BroadcastMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-        {
-            foreach (GameObject g in InTree(this, false).ToArray()) g.SendMessage(m, v, SendMessageOptions.DontRequireReceiver);
-        }
 
         // Finds an active object by name, or by a path "a/b/c" from a root ("/a/b" anchors at the root).
         public static GameObject Find(string name)
@@ -184,11 +160,7 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => live.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => live.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
-        public static GameObject CreatePrimitive(PrimitiveType t) => new GameObject(t.ToString(), typeof(MeshRenderer), typeof(BoxCollider));
     }
-
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

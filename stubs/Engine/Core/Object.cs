@@ -7,7 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Object
@@ -16,7 +15,6 @@ namespace UnityEngine
         readonly int instanceId = ++nextId;
         internal bool destroyed;
         string objName = "";
-        public HideFlags hideFlags;
 
         public virtual string name { get => objName; set => objName = value; }
         public int GetInstanceID() => instanceId;
@@ -37,7 +35,6 @@ namespace UnityEngine
             else PlayerLoop.timers.Add(new PlayerLoop.Timer { at = Time.time + t, action = () => { if (!IsNull(o)) PlayerLoop.pendingDestroy.Add(o); } });
         }
         public static void DestroyImmediate(Object o) => DestroyNow(o);
-        public static void DestroyImmediate(Object o, bool allowAssets) => DestroyNow(o);
         internal static void DestroyNow(Object o)
         {
             if (IsNull(o)) return;
@@ -55,17 +52,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original, null, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent, false);
         public static T Instantiate<T>(T original, Transform parent, bool worldStays) where T : Object => (T)Instantiate((Object)original, parent, worldStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Instantiate(original, position, rotation, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T clone = (T)Instantiate((Object)original, parent, false);
-            Transform t = clone is GameObject g ? g.transform : ((Component)(Object)clone).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
-        }
         public static Object Instantiate(Object original) => Instantiate(original, null, false);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate<Object>(original, position, rotation, null);
         public static Object Instantiate(Object original, Transform parent, bool worldStays)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -101,26 +88,12 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
         public override string name { get => go?.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.CompareTag(t);
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type t) => go.GetComponent(t);
-        public Component GetComponent(string t) => go.GetComponent(t);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
-        public Component GetComponentInChildren(Type t) => go.GetComponentInChildren(t);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => go.GetComponentsInChildren(t, includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
         public T[] GetComponentsInParent<T>() => go.GetComponentsInParent<T>();
-        public void SendMessage(string m) => go.SendMessage(m);
-        public void SendMessage(string m, object v) => go.SendMessage(m, v);
         public void SendMessage(string m, object v, SendMessageOptions o) => go.SendMessage(m, v, o);
-        public void SendMessage(string m, SendMessageOptions o) => go.SendMessage(m, o);
-        public void SendMessageUpwards(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(m, v, o);
-        public void BroadcastMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(m, v, o);
     }
 
     public class Behaviour : Component
@@ -142,7 +115,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
         public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -173,7 +145,7 @@ namespace UnityEngine
         public void Invoke(string method, float time) => InvokeRepeating(method, time, -1);
         public void InvokeRepeating(string method, float time, float repeat)
         {
-            var timer = new PlayerLoop.Timer { at = Time.time + time, owner = this, method = method, repeat = repeat };
+            var timer = new PlayerLoop.Timer { at = Time.time + time, owner = this };
             timer.action = () =>
             {
                 if (this == null) return;
@@ -183,8 +155,6 @@ namespace UnityEngine
             PlayerLoop.timers.Add(timer);
         }
         public void CancelInvoke() => PlayerLoop.timers.RemoveAll(t => t.owner == this);
-        public void CancelInvoke(string method) => PlayerLoop.timers.RemoveAll(t => t.owner == this && t.method == method);
-        public bool IsInvoking(string method) => PlayerLoop.timers.Any(t => t.owner == this && t.method == method);
     }
 
     // Finds Unity messages (Awake, Start, Update, ...) on the most derived class first, whatever their access.

@@ -10,54 +10,35 @@ using Newtonsoft.Json.Serialization;
 namespace UnityEngine
 {
     public enum LogType { Error, Assert, Warning, Log, Exception }
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { Chinese = 6, English = 10, Korean = 23, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, ASTC_RGBA_8x8 = 57 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, Menu = 319, Mouse0 = 323 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
+    public enum SystemLanguage { Chinese = 6, Korean = 23, ChineseSimplified = 40, ChineseTraditional = 41 }
+    public enum TextureFormat { RGBA32 = 4, ARGB32 = 5, ASTC_RGBA_8x8 = 57 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Debug
     {
-        public static bool isDebugBuild = true;
         static void Emit(LogType type, object message, string trace = "")
         {
             string text = message?.ToString() ?? "Null";
             Application.Raise(text, trace, type);
         }
         public static void Log(object m) => Emit(LogType.Log, m);
-        public static void Log(object m, Object context) => Emit(LogType.Log, m);
-        public static void LogFormat(string f, params object[] a) => Emit(LogType.Log, string.Format(f, a));
         public static void LogWarning(object m) => Emit(LogType.Warning, m);
-        public static void LogWarning(object m, Object context) => Emit(LogType.Warning, m);
         public static void LogWarningFormat(string f, params object[] a) => Emit(LogType.Warning, string.Format(f, a));
         public static void LogError(object m) => Emit(LogType.Error, m);
-        public static void LogError(object m, Object context) => Emit(LogType.Error, m);
         public static void LogErrorFormat(string f, params object[] a) => Emit(LogType.Error, string.Format(f, a));
         public static void LogException(Exception e) => Emit(LogType.Exception, e.GetType().Name + ": " + e.Message, e.StackTrace ?? "");
-        public static void Assert(bool c) { if (!c) Emit(LogType.Assert, "Assertion failed"); }
         public static void Assert(bool c, object m) { if (!c) Emit(LogType.Assert, m); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c, float d) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
-        public static void Break() { }
     }
 
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
-        public static event Action quitting;
         internal static void Raise(string text, string trace, LogType type)
         {
             logMessageReceived?.Invoke(text, trace, type);
-            logMessageReceivedThreaded?.Invoke(text, trace, type);
         }
 
         // Assets/ of the project: the host runs with the repository root as working directory.
@@ -74,28 +55,18 @@ namespace UnityEngine
             }
             set { persistent = value; PlayerPrefs.Reload(); }
         }
-        public static string temporaryCachePath => Path.GetTempPath();
         public static RuntimePlatform platform = RuntimePlatform.Android;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static bool isPlaying => true;
-        public static bool isFocused = true;
         public static string version = "1.0";
         public static string identifier = "com.example.bubble";
         public static string companyName = "DefaultCompany";
         public static string productName = "Bubble";
-        public static string unityVersion = "2019.4";
-        public static int targetFrameRate = -1;
-        public static bool runInBackground;
         public static SystemLanguage systemLanguage = SystemLanguage.ChineseSimplified;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static readonly List<string> openedUrls = new List<string>();
         public static bool quitRequested;
-        public static void OpenURL(string url) => openedUrls.Add(url);
+        public static void OpenURL(string url) { }
         public static void Quit()
         {
             quitRequested = true;
-            quitting?.Invoke();
         }
     }
 
@@ -133,47 +104,31 @@ namespace UnityEngine
     {
         public static string operatingSystem = "Android OS 10 / API-29";
         public static string deviceModel = "Stand-in Phone";
-        public static string deviceName = "stand-in";
         public static string deviceUniqueIdentifier = "00000000-stand-in-device";
-        public static int systemMemorySize = 4096;
-        public static int graphicsMemorySize = 1024;
-        public static string graphicsDeviceName = "stand-in";
-        public static int processorCount = Environment.ProcessorCount;
         public static bool SupportsTextureFormat(TextureFormat f) => f != TextureFormat.ASTC_RGBA_8x8;
     }
 
-    public struct Resolution { public int width, height, refreshRate; }
+    public struct Resolution { public int width, height; }
 
     public static class Screen
     {
         public static int width = 720, height = 1280;
-        public static float dpi = 320;
-        public static bool fullScreen = true;
-        public static int sleepTimeout;
-        public static ScreenOrientation orientation = ScreenOrientation.Portrait;
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        public static Resolution currentResolution => new Resolution { width = width, height = height };
     }
 
     public struct Touch
     {
         public int fingerId;
-        public Vector2 position, deltaPosition;
-        public TouchPhase phase;
-        public int tapCount;
     }
 
     // Input is set by the host (the example or a test); a press counts as "down" in the next frame only.
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), downNext = new HashSet<KeyCode>(), upNext = new HashSet<KeyCode>();
-        static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> downNext = new HashSet<KeyCode>();
+        static HashSet<KeyCode> down = new HashSet<KeyCode>();
         static bool mouseHeld, mouseDownNext, mouseUpNext, mouseDown, mouseUp;
         static readonly List<Touch> touchList = new List<Touch>();
         public static Vector3 mousePosition;
-        public static bool multiTouchEnabled = true;
-        public static bool touchSupported = true;
-        public static string inputString = "";
 
         public static void SetMouse(Vector3 position, bool pressed)
         {
@@ -182,38 +137,25 @@ namespace UnityEngine
             if (!pressed && mouseHeld) mouseUpNext = true;
             mouseHeld = pressed;
         }
-        public static void PressKey(KeyCode k) { downNext.Add(k); held.Add(k); }
-        public static void ReleaseKey(KeyCode k) { upNext.Add(k); held.Remove(k); }
+        public static void PressKey(KeyCode k) => downNext.Add(k);
         internal static void BeginFrame()
         {
             mouseDown = mouseDownNext; mouseUp = mouseUpNext; mouseDownNext = mouseUpNext = false;
-            down = new HashSet<KeyCode>(downNext); up = new HashSet<KeyCode>(upNext); downNext.Clear(); upNext.Clear();
-            // A key pressed by the host is released after its frame unless the host holds it.
-            foreach (KeyCode k in down) if (!upNext.Contains(k)) { held.Remove(k); }
+            down = new HashSet<KeyCode>(downNext); downNext.Clear();
         }
 
         public static bool GetMouseButton(int b) => b == 0 && mouseHeld;
         public static bool GetMouseButtonDown(int b) => b == 0 && mouseDown;
         public static bool GetMouseButtonUp(int b) => b == 0 && mouseUp;
-        public static bool GetKey(KeyCode k) => held.Contains(k) || down.Contains(k);
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => up.Contains(k);
-        public static bool GetButtonDown(string n) => false;
-        public static float GetAxis(string n) => 0f;
-        public static bool anyKeyDown => down.Count > 0 || mouseDown;
         public static int touchCount => touchList.Count;
-        public static Touch[] touches => touchList.ToArray();
         public static Touch GetTouch(int i) => touchList[i];
         public static void SetTouches(params Touch[] t) { touchList.Clear(); touchList.AddRange(t); }
     }
 
     public static class Handheld
     {
-        public static bool activityIndicator;
-        public static void StartActivityIndicator() => activityIndicator = true;
-        public static void StopActivityIndicator() => activityIndicator = false;
-        public static void Vibrate() { }
-        public static void SetActivityIndicatorStyle(int style) { }
+        public static void StartActivityIndicator() { }
     }
 
     public static class JsonUtility
@@ -240,21 +182,14 @@ namespace UnityEngine
             Error = (s, e) => e.ErrorContext.Handled = true,
         };
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, settings);
-        public static object FromJson(string json, Type t) => JsonConvert.DeserializeObject(json, t, settings);
         public static void FromJsonOverwrite(string json, object o) => JsonConvert.PopulateObject(json, o, settings);
         public static string ToJson(object o) => JsonConvert.SerializeObject(o, settings);
-        public static string ToJson(object o, bool pretty) => JsonConvert.SerializeObject(o, pretty ? Formatting.Indented : Formatting.None, settings);
     }
 
     [Serializable]
     public struct LayerMask
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public int value;
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string n) { int i = Array.IndexOf(names, n); return i >= 0 ? i : -1; }
-        public static string LayerToName(int l) => l >= 0 && l < names.Length ? names[l] : "";
-        public static int GetMask(params string[] n) => n.Select(NameToLayer).Where(i => i >= 0).Aggregate(0, (m, i) => m | (1 << i));
     }
 }

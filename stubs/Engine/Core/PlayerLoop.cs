@@ -10,16 +10,14 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, unscaledTime, realtimeSinceStartup, timeSinceLevelLoad;
-        public static float deltaTime, unscaledDeltaTime, smoothDeltaTime;
+        public static float time, realtimeSinceStartup;
+        public static float deltaTime;
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = 0.02f;
         public static int frameCount;
     }
 
     public class YieldInstruction { }
     public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
     public class WaitForSeconds : YieldInstruction
     {
         internal float seconds;
@@ -32,23 +30,11 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
     }
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float t) { until = Time.realtimeSinceStartup + t; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < until;
-    }
     public sealed class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
     }
 
     public class AsyncOperation : YieldInstruction
@@ -57,14 +43,12 @@ namespace UnityEngine
         internal Action onActivate;
         bool activated;
         public bool allowSceneActivation = true;
-        public int priority;
-        public event Action<AsyncOperation> completed;
         public float progress => isDone ? 1f : ready() ? 0.9f : 0f;
         public bool isDone
         {
             get
             {
-                if (!activated && ready() && allowSceneActivation) { activated = true; onActivate?.Invoke(); completed?.Invoke(this); }
+                if (!activated && ready() && allowSceneActivation) { activated = true; onActivate?.Invoke(); }
                 return activated;
             }
         }
@@ -84,7 +68,7 @@ namespace UnityEngine
 
     public static class PlayerLoop
     {
-        internal class Timer { public float at; public Action action; public MonoBehaviour owner; public string method; public float repeat; }
+        internal class Timer { public float at; public Action action; public MonoBehaviour owner; }
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<Timer> timers = new List<Timer>();
@@ -99,8 +83,6 @@ namespace UnityEngine
         // Queues an action from any thread to run on the main thread at the start of the next frame.
         public static void Post(Action a) => posted.Enqueue(a);
 
-        public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
-
         // Runs frames until the condition holds or the frame budget is spent; returns whether it held.
         public static bool RunUntil(Func<bool> condition, int maxFrames = 3000)
         {
@@ -112,10 +94,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.unscaledDeltaTime = Time.smoothDeltaTime = FrameTime;
             Time.time += Time.deltaTime;
-            Time.timeSinceLevelLoad += Time.deltaTime;
-            Time.unscaledTime += FrameTime;
             Time.realtimeSinceStartup += FrameTime;
             Input.BeginFrame();
             while (posted.TryDequeue(out Action a)) Guard(a);

@@ -53,27 +53,20 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string name, string value) => fields.Add(new KeyValuePair<string, string>(name, value));
-        public void AddField(string name, int value) => AddField(name, value.ToString());
-        public void AddBinaryData(string name, byte[] data) => AddField(name, Convert.ToBase64String(data));
-        public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields.ConvertAll(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
     }
 
     public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly Fetch fetch;
-        public string url { get; }
-        public WWW(string url) { this.url = url; fetch = new Fetch(url, null); }
-        public WWW(string url, WWWForm form) { this.url = url; fetch = new Fetch(url, new FormUrlEncodedContent(form.fields)); }
+        public WWW(string url) { fetch = new Fetch(url, null); }
+        public WWW(string url, WWWForm form) { fetch = new Fetch(url, new FormUrlEncodedContent(form.fields)); }
         public override bool keepWaiting => !fetch.done;
         public bool isDone => fetch.done;
         public string error => fetch.done ? fetch.error : null;
         public string text => fetch.done ? fetch.Text : "";
-        public byte[] bytes => fetch.data;
-        public float progress => fetch.done ? 1 : 0;
         public Texture2D texture => new Texture2D(4, 4);
         public void Dispose() { }
         public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
     }
 }
 
@@ -92,43 +85,28 @@ namespace UnityEngine.Networking
     {
         internal Fetch fetch;
         public string text => fetch?.Text;
-        public byte[] data => fetch?.data;
-        public bool isDone => fetch != null && fetch.done;
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
         Fetch fetch;
-        readonly WWWForm form;
         public string url;
-        public string method = "GET";
-        public int timeout;
         public DownloadHandler downloadHandler = new DownloadHandler();
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
-        public static UnityWebRequest Get(string url) => new UnityWebRequest(url, "GET");
-        UnityWebRequest(string url, WWWForm form) : this(url, "POST") { this.form = form; }
-        public static UnityWebRequest Post(string url, WWWForm form) => new UnityWebRequest(url, form);
-        public void SetRequestHeader(string n, string v) { }
+        public static UnityWebRequest Get(string url) => new UnityWebRequest { url = url };
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            fetch = new Fetch(url, form == null ? null : new FormUrlEncodedContent(form.fields));
+            fetch = new Fetch(url, null);
             downloadHandler.fetch = fetch;
-            var op = new UnityWebRequestAsyncOperation { webRequest = this };
+            var op = new UnityWebRequestAsyncOperation();
             op.ready = () => fetch.done;
             return op;
         }
-        public UnityWebRequestAsyncOperation Send() => SendWebRequest();
         public bool isDone => fetch != null && fetch.done;
         public bool isNetworkError => isDone && fetch.error != null && fetch.status == 0;
         public bool isHttpError => isDone && fetch.status >= 400;
         public string error => isDone ? fetch.error : null;
-        public long responseCode => fetch?.status ?? 0;
-        public void Abort() { }
         public void Dispose() { }
     }
 }

@@ -36,21 +36,11 @@ namespace Firebase.Messaging
 
 	public class MessageReceivedEventArgs : EventArgs
 	{
-		public MessageReceivedEventArgs(FirebaseMessage message)
-		{
-			Message = message;
-		}
-
 		public FirebaseMessage Message { get; private set; }
 	}
 
 	public class TokenReceivedEventArgs : EventArgs
 	{
-		public TokenReceivedEventArgs(string token)
-		{
-			Token = token;
-		}
-
 		public string Token { get; private set; }
 	}
 }

@@ -98,11 +98,6 @@ namespace GoogleMobileAds.Api
 		{
 		}
 
-		public bool IsLoaded()
-		{
-			return false;
-		}
-
 		public void LoadAd(AdRequest request)
 		{
 			UnityEngine.PlayerLoop.Post(() =>

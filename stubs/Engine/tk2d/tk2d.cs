@@ -118,9 +118,6 @@ public class tk2dButton : MonoBehaviour
     public delegate void ButtonHandlerDelegate(tk2dButton source);
 
     public event ButtonHandlerDelegate ButtonDownEvent, ButtonUpEvent;
-
-    public void Press() { if (ButtonDownEvent != null) ButtonDownEvent(this); }
-    public void Release() { if (ButtonUpEvent != null) ButtonUpEvent(this); }
 }
 
 // A vertical scroll area: Value (0..1) places contentContainer between top and bottom.
