@@ -92,6 +92,7 @@ namespace Tests
         {
             Server.Stop();
             PlayerLoop.Reset();
+            Directory.Delete(Application.persistentDataPath, true);
         }
     }
 }
