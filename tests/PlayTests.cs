@@ -18,9 +18,7 @@ namespace Tests
         // opened as its button would open it.
         static PuzzleCtrl Start(GameHost host, string button, int index = -1)
         {
-            host.Press("LoginPanel/loginBtn");
-            Assert.True(host.Until(() => GameHost.Open<HallPanelHandler>() != null), "the hall did not open");
-            host.Frames(2);
+            host.LogIn();
             host.Press("HallPanel/GameItem/generalGame");
             Assert.True(host.Until(() => Scene.CurrentScene() != null && Scene.CurrentScene().name == "LevelScene", 20), "no level map");
             if (index < 0) host.Click("LevelScene/Levels/" + button);

@@ -11,13 +11,6 @@ namespace Tests
         static string Scene() => SceneManager.GetActiveScene().name;
         static bool Tip(string text) => GameHost.Open<TipPanelHandle>() != null && GameHost.Find("TipPanel/Content").GetComponent<UnityEngine.UI.Text>().text == text;
 
-        static void LogIn(GameHost host)
-        {
-            host.Press("LoginPanel/loginBtn");
-            Assert.True(host.Until(() => GameHost.Open<HallPanelHandler>() != null), "the hall did not open");
-            host.Frames(2);
-        }
-
         [Fact] public void Boot() => Isolated.Run(typeof(StartTests), nameof(BootScenario));
         public static void BootScenario()
         {
@@ -53,7 +46,7 @@ namespace Tests
                 Assert.Equal("Login", Scene());
                 lock (host.Server.Gate) Assert.Null(host.Server.Accounts["qa1"].Token);
                 host.Press("LoginPanel/agreeTogggle");
-                LogIn(host);
+                host.LogIn();
             }
         }
         public static void AgreementCancelScenario()
@@ -70,7 +63,7 @@ namespace Tests
         {
             using (var host = new GameHost())
             {
-                LogIn(host);
+                host.LogIn();
                 Assert.Equal("Main", Scene());
                 GameServer.Account qa1 = host.Server.Accounts["qa1"];
                 Assert.Equal(qa1.Nickname, host.Text("HallPanel/Personal/name"));
@@ -95,7 +88,7 @@ namespace Tests
                 Assert.Equal("QA", AppConst.Environment);
                 host.Type("LoginPanel/Editor/InputIP", "127.0.0.1");
                 host.Type("LoginPanel/Editor/InputPost", host.Server.Port.ToString());
-                LogIn(host);
+                host.LogIn();
                 Assert.Equal("127.0.0.1", PlayerPrefs.GetString("bubble_ip"));
             }
         }
@@ -138,7 +131,7 @@ namespace Tests
         {
             using (var host = new GameHost())
             {
-                LogIn(host);
+                host.LogIn();
                 host.Server.DropAll();
                 Assert.True(host.Until(() => Tip("连接中断")));
                 host.Press("TipPanel/btn/okBtn");
@@ -155,7 +148,7 @@ namespace Tests
                 host.Frames(2);
                 Assert.True(Tip("确认退出游戏"));
                 host.Press("TipPanel/btn/cancelBtn");
-                LogIn(host);
+                host.LogIn();
                 Input.PressKey(KeyCode.Escape);
                 host.Frames(2);
                 Assert.True(Tip("是否返回登录界面"));

@@ -82,6 +82,14 @@ namespace Tests
         // A touch at a screen point: pressed for a frame, then released (the example's "touch x y").
         public void Touch(Vector3 screen) { Input.SetMouse(screen, true); Frames(1); Input.SetMouse(screen, false); Frames(1); }
 
+        // The login button, then frames until the hall has opened and started.
+        public void LogIn()
+        {
+            Press("LoginPanel/loginBtn");
+            Assert(Until(() => Open<HallPanelHandler>() != null), "the hall did not open");
+            Frames(2);
+        }
+
         public void Type(string path, string text) { Find(path).GetComponent<InputField>().Type(text); Frames(1); }
 
         public string Text(string path) => Find(path).GetComponent<Text>().text;
