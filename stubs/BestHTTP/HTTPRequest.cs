@@ -75,7 +75,7 @@ namespace BestHTTP
 				return this;
 			State = HTTPRequestStates.Queued;
 			abortSource = new CancellationTokenSource();
-			HttpRequestMessage message = new HttpRequestMessage(new HttpMethod(method.ToString().ToUpperInvariant()), uri);
+			HttpRequestMessage message = new HttpRequestMessage(new HttpMethod(method.ToString().ToUpperInvariant()), UnityEngine.Networking.WebHosts.Resolve(uri));
 			if (fields.Count > 0)
 				message.Content = new FormUrlEncodedContent(fields);
 			CancellationToken abortToken = abortSource.Token;

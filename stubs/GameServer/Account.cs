@@ -25,6 +25,8 @@ namespace GameServer
         public List<C.new_task_info> Tasks;
         public List<C.popularize_item> Invites;
         public long FirstGiftId, FirstGiftBought, FirstGiftPopups, InvestCanBuy;
+        // Recharge roulette spins left.
+        public long Spins;
         public List<C.prop> InvestAward1, InvestAward2;
         public List<long> InvestStatus;
         public Dictionary<long, long> Clicks;
@@ -37,6 +39,8 @@ namespace GameServer
         private static readonly JsonSerializer Json = JsonSerializer.Create(new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
         private readonly JObject defaults;
         public readonly List<C.prop> RealNameRewards;
+        // The feature switches the web part answers: {functional, channel_id} a feature switched off for that channel.
+        public readonly JArray Switches;
         public readonly List<Account> Accounts = new List<Account>();
 
         public Seed(string path)
@@ -44,6 +48,7 @@ namespace GameServer
             JObject seed = JObject.Parse(File.ReadAllText(path));
             defaults = (JObject)seed["default"] ?? new JObject();
             RealNameRewards = (seed["realNameRewards"] ?? new JArray()).ToObject<List<C.prop>>(Json);
+            Switches = (JArray)seed["switches"] ?? new JArray();
             foreach (JObject o in (JArray)seed["accounts"] ?? new JArray()) Accounts.Add(Make(o));
         }
 

@@ -1,6 +1,7 @@
 // Stand-in game server: the answer to each request, computed from the account's state.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -19,6 +20,10 @@ namespace GameServer
         public const long Banned = 101018; // the client shows error_msg for this code
         // Reward prop ids that are currencies; any other id goes into the backpack.
         public const long GoldId = 1, EnergyId = 2, CrystalId = 3;
+        // The requests after which the hall's red dots are pushed again.
+        private static readonly int[] RedPointTags = { P.login.Tag, P.open_mail.Tag, P.take_mail_reward.Tag, P.take_all_mail_reward.Tag,
+            P.delete_all_mail.Tag, P.req_investment_award.Tag, P.req_accum_recharge_roulette_award.Tag };
+        private static List<Turntable> wheel;
 
         // The response (null for a tag without a response type); pushes go to outbox.
         private SprotoTypeBase Answer(Conn c, int tag, SprotoTypeBase req, List<byte[]> outbox)
@@ -128,7 +133,7 @@ namespace GameServer
                     S.goods_info g = a.Goods.Find(x => x.goods_id == q.goods_id);
                     if (g == null || count <= 0) { r.error_code = BadRequest; break; }
                     r.error_code = OrderCreated;
-                    r.extra = NewOrder(a, "goods " + g.goods_id + " " + g.goods_name + " x" + count, g.price * count);
+                    r.extra = NewOrder(a, "goods " + g.goods_id + " " + g.goods_name + " x" + count, g.price * count, g.goods_id, count);
                     break;
                 }
                 case P.req_payment_order.Tag: {
@@ -161,6 +166,25 @@ namespace GameServer
                     var r = (C.req_investment_buy.response)rsp;
                     if (a.InvestCanBuy == 0) r.error_code = BadRequest;
                     else r.out_trade_no = NewOrder(a, "investment", 0);
+                    break;
+                }
+                case P.req_investment_award.Tag: {
+                    var r = (C.req_investment_award.response)rsp;
+                    int day = (int)((C.req_investment_award.request)req).id - 1;
+                    if (day < 0 || day >= a.InvestStatus.Count || a.InvestStatus[day] != 1) { r.error_code = BadRequest; break; }
+                    a.InvestStatus[day] = 2;
+                    r.award = Grant(a, a.InvestAward2.GetRange(day, 1))[0];
+                    r.status = a.InvestStatus; r.can_buy = a.InvestCanBuy;
+                    break;
+                }
+                case P.req_accum_recharge_roulette_info.Tag: ((C.req_accum_recharge_roulette_info.response)rsp).total_count = a.Spins; break;
+                case P.req_accum_recharge_roulette_award.Tag: {
+                    var r = (C.req_accum_recharge_roulette_award.response)rsp;
+                    long n = ((C.req_accum_recharge_roulette_award.request)req).count;
+                    if (n <= 0 || n > a.Spins) { r.error_code = NotEnough; break; }
+                    a.Spins -= n;
+                    r.count = n; r.total_count = a.Spins;
+                    r.rewards = Grant(a, Draw(n));
                     break;
                 }
                 case P.req_click_event.Tag: {
@@ -216,7 +240,59 @@ namespace GameServer
                 }
             }
             if (rsp != null && a != null) SetTotals(rsp, a);
+            if (a != null && Array.IndexOf(RedPointTags, tag) >= 0) outbox.Add(RedPoints(a));
             return Seed.Complete(rsp);
+        }
+
+        // The payment service's notice that an order was paid. Only a test calls it (the phone's payment answers unpaid):
+        // the goods go to the account, and purchase_notify to its connections.
+        public void Pay(string orderNo)
+        {
+            lock (Gate)
+                foreach (Account a in Accounts.Values)
+                {
+                    string info;
+                    if (!a.Orders.TryGetValue(orderNo, out info)) continue;
+                    JObject order = JObject.Parse(info);
+                    S.goods_info g = a.Goods.Find(x => x.goods_id == (long)order["goods_id"]);
+                    if (g == null || order["paid"] != null) return;
+                    order["paid"] = true;
+                    a.Orders[orderNo] = order.ToString(Formatting.None);
+                    List<C.prop> items = new List<C.prop>();
+                    for (long i = 0; i < (long)order["count"]; i++) items.AddRange(g.rewards.ConvertAll(p => new C.prop { id = p.id, quantity = p.quantity }));
+                    Grant(a, items);
+                    byte[] notice = Push<S2CProtocol.purchase_notify>(new S.purchase_notify.request {
+                        items = items.ConvertAll(p => new S.prop { id = p.id, quantity = p.quantity }), total_gold = a.Gold.ToString(), total_diamond = a.Crystal });
+                    lock (conns) foreach (Conn c in conns) if (c.Account == a) Send(c, notice);
+                }
+        }
+
+        // The hall's red dots (RedDotType): a mail unread or with its reward untaken, an investment day to claim, roulette spins left.
+        private static byte[] RedPoints(Account a)
+        {
+            return Push<S2CProtocol.push_red_point_tips>(new S.push_red_point_tips.request { red_point_list = new List<S.red_point_item> {
+                Dot(RedDotType.Mail, a.Mails.Exists(m => m.state == 0 || m.state != 2 && m.reward.Count > 0)),
+                Dot(RedDotType.Investment, a.InvestStatus.Contains(1)),
+                Dot(RedDotType.Turntable, a.Spins > 0) } });
+        }
+
+        private static S.red_point_item Dot(RedDotType type, bool on) => new S.red_point_item { biz_id = (long)type, event_id = on ? 1 : 0 };
+
+        // Roulette cells drawn by the Turntable config's weights.
+        private static List<C.prop> Draw(long count)
+        {
+            if (wheel == null)
+                wheel = JObject.Parse(File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "Json", "Turntable.txt")))["info"].ToObject<List<Turntable>>();
+            int total = 0;
+            foreach (Turntable t in wheel) total += t.weight;
+            List<C.prop> drawn = new List<C.prop>();
+            for (long i = 0; i < count; i++)
+            {
+                int roll = Random.Shared.Next(total);
+                Turntable cell = wheel.Find(t => (roll -= t.weight) < 0);
+                drawn.Add(new C.prop { id = cell.item_id, quantity = cell.quantity });
+            }
+            return drawn;
         }
 
         private Account FindOrCreate(string openid, string token)
@@ -263,10 +339,10 @@ namespace GameServer
             return Grant(a, m.reward.ConvertAll(p => new C.prop { id = p.id, quantity = p.quantity }));
         }
 
-        private static string NewOrder(Account a, string subject, long price)
+        private static string NewOrder(Account a, string subject, long price, long goodsId = 0, long count = 0)
         {
             string no = "ORD" + a.AccountId + "-" + (a.Orders.Count + 1);
-            a.Orders[no] = new JObject { ["out_trade_no"] = no, ["subject"] = subject, ["price"] = price }.ToString(Formatting.None);
+            a.Orders[no] = new JObject { ["out_trade_no"] = no, ["subject"] = subject, ["price"] = price, ["goods_id"] = goodsId, ["count"] = count }.ToString(Formatting.None);
             return no;
         }
 

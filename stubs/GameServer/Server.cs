@@ -83,6 +83,9 @@ namespace GameServer
             try
             {
                 Stream stream = c.Tcp.GetStream();
+                // The web part shares the port: an HTTP request begins with its method's letters, the game's key with a length.
+                byte[] first = new byte[1];
+                if (c.Tcp.Client.Receive(first, SocketFlags.Peek) == 1 && first[0] >= 'A' && first[0] <= 'Z') { ServeWeb(stream); return; }
                 byte[] frame = ReadFrame(stream);
                 if (frame == null) return;
                 using (RSA rsa = RSA.Create())
@@ -92,13 +95,7 @@ namespace GameServer
                 }
                 while ((frame = ReadFrame(stream)) != null)
                 {
-                    foreach (byte[] message in Handle(c, UEncrypt.Des(c.Key, frame, false)))
-                    {
-                        byte[] payload = UEncrypt.Des(c.Key, message, true);
-                        byte[] header = { (byte)(payload.Length >> 8), (byte)payload.Length };
-                        stream.Write(header, 0, 2);
-                        stream.Write(payload, 0, payload.Length);
-                    }
+                    foreach (byte[] message in Handle(c, UEncrypt.Des(c.Key, frame, false))) Send(c, message);
                 }
             }
             catch (Exception e)
@@ -109,6 +106,18 @@ namespace GameServer
             {
                 lock (conns) conns.Remove(c);
                 c.Tcp.Close();
+            }
+        }
+
+        // One message out, DES-encrypted and framed; a push from outside the connection's thread may come at once.
+        private static void Send(Conn c, byte[] message)
+        {
+            byte[] payload = UEncrypt.Des(c.Key, message, true);
+            byte[] header = { (byte)(payload.Length >> 8), (byte)payload.Length };
+            lock (c)
+            {
+                c.Tcp.GetStream().Write(header, 0, 2);
+                c.Tcp.GetStream().Write(payload, 0, payload.Length);
             }
         }
 

@@ -26,6 +26,7 @@ namespace Tests
             Server.Start(0);
             PlayerPrefs.SetString("bubble_ip", "127.0.0.1");
             PlayerPrefs.SetString("bubble_post", Server.Port.ToString());
+            UnityEngine.Networking.WebHosts.Send(Path.Combine(Root, "stubs", "GameServer", "hosts.txt"), "127.0.0.1:" + Server.Port);
             if (agreed) { PlayerPrefs.SetInt("popAgreeMent", 1); PlayerPrefs.SetInt("Agree_XiYi", 1); }
             SceneManager.Load("0");
             Frames(3);

@@ -33,6 +33,7 @@ namespace UnityEngine
                 done = true;
                 return;
             }
+            url = Networking.WebHosts.Resolve(url);
             Task.Run(async () =>
             {
                 try
@@ -72,13 +73,31 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
-    // The hosts that the stand-in's web requests may reach (a setting; loopback by default). A request to any other
-    // host fails at once, as it would offline, so no run reaches an address written in the code.
+    // The hosts that the stand-in's web requests may reach (a setting; loopback by default), and Map, a setting like a
+    // hosts file: a host that the code names, sent to another address ("127.0.0.1:port"). A request to any other host
+    // fails at once, as it would offline, so no run reaches an address written in the code.
     public static class WebHosts
     {
         public static readonly HashSet<string> Allowed = new HashSet<string> { "127.0.0.1", "localhost" };
+        public static readonly Dictionary<string, string> Map = new Dictionary<string, string>();
         public static bool Allows(string url) => Uri.TryCreate(url, UriKind.Absolute, out Uri u) && Allows(u);
-        public static bool Allows(Uri u) => u.IsAbsoluteUri && Allowed.Contains(u.Host);
+        public static bool Allows(Uri u) => u.IsAbsoluteUri && Allowed.Contains(Resolve(u).Host);
+
+        public static Uri Resolve(Uri u)
+        {
+            if (!u.IsAbsoluteUri || !Map.TryGetValue(u.Host, out string to)) return u;
+            string[] hostPort = to.Split(':');
+            return new UriBuilder(u) { Host = hostPort[0], Port = hostPort.Length > 1 ? int.Parse(hostPort[1]) : u.Port }.Uri;
+        }
+
+        public static string Resolve(string url) => Uri.TryCreate(url, UriKind.Absolute, out Uri u) ? Resolve(u).AbsoluteUri : url;
+
+        // Sends every host named in the file (one a line; # begins a comment) to the address.
+        public static void Send(string file, string address)
+        {
+            foreach (string line in File.ReadAllLines(file))
+                if (line.Trim().Length > 0 && !line.StartsWith("#")) Map[line.Trim()] = address;
+        }
     }
 
     public class DownloadHandler
