@@ -96,6 +96,7 @@ public class InvestmentPanelHandler : BaseUI
 		this.buySeven.gameObject.SetActive (!can_buy);
 		this.readyBuy.SetActive (can_buy);
 		if (!can_buy) {
+			this.buySeven.onClick.RemoveAllListeners ();
 			this.buySeven.onClick.AddListener (BuyPlane);
 		}
 	}
@@ -108,6 +109,7 @@ public class InvestmentPanelHandler : BaseUI
 			// Copied into a local on each pass so every lambda captures its own id rather than the
 			// loop counter.
 			int id = i + 1;
+			items.GetChild (i).GetComponent<Button> ().onClick.RemoveAllListeners ();
 			if (status [i] == 1) {
 				items.GetChild (i).GetComponent<Button> ().onClick.AddListener (() => { this.gamePlayModule.SendGetAwardReq (id); });
 			}
@@ -133,6 +135,7 @@ public class InvestmentPanelHandler : BaseUI
 
 			for (int i = 0; i < data.status.Count; i++) {
 				int id = i + 1;
+				items.GetChild (i).GetComponent<Button> ().onClick.RemoveAllListeners ();
 				if (data.status [i] == 1) {
 					items.GetChild (i).GetComponent<Button> ().onClick.AddListener (() => { this.gamePlayModule.SendGetAwardReq (id); });
 				}
