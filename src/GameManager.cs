@@ -64,12 +64,12 @@ public class GameManager : BaseManager
         if (AppConst.CurScene == 3 || AppConst.CurScene == 4)
         {
 
-            var go = GameObject.Find("3.GameScene/PlayScene/Form/PuzzleCtrl/PlayTouchArea");
+            var go = GameObject.Find("3.GameScene/PlayScene/Form/PuzzleCtrl")?.transform.Find("PlayTouchArea")?.gameObject;
             if (go != null)
             {
                 go.SetActive(isOn);
             }
-            var go1 = GameObject.Find("3.GameScene/LevelScene/Form/CameraAnchor");
+            var go1 = GameObject.Find("3.GameScene/LevelScene/Form")?.transform.Find("CameraAnchor")?.gameObject;
             if (go1 != null)
             {
                 go1.SetActive(isOn);

@@ -109,8 +109,7 @@ namespace Tests
             using (var host = new GameHost(phoneUser: "qa2"))
             {
                 host.LogIn();
-                Assert.True(host.Until(() => GameHost.Open<FristRechargeHandler>() != null));
-                Assert.Equal("首充礼包", host.Text("FristRechargePanel/txtTitle"));
+                Assert.True(host.Until(() => GameHost.Open<FristRechargeHandler>() != null && host.Text("FristRechargePanel/txtTitle") == "首充礼包"));
                 Assert.Equal("6", host.Text("FristRechargePanel/btnBuy/discount/num"));
                 Assert.Equal("6000", host.Text("FristRechargePanel/ctrlReward/1/txtNum"));
                 host.Press("FristRechargePanel/closeBtn");
@@ -199,6 +198,26 @@ namespace Tests
                 Assert.True(Tips(host, "抽奖次数不足..."));
                 host.Press("TurntablePanel/panel/jumpShop");
                 Assert.True(host.Until(() => GameHost.Open<ShopPanelHandle>() != null && GameHost.Open<TurntablePanelHandler>() == null));
+            }
+        }
+
+        // The panels that play opens (LinePanel's gift, TaskGrid's roulette, its shop) give the board its touch back on closing.
+        [Fact] public void PanelsInPlay() => Isolated.Run(typeof(HallTests), nameof(InPlayScenario));
+        public static void InPlayScenario()
+        {
+            using (var host = new GameHost())
+            {
+                PuzzleCtrl puzzle = PlayTests.Start(host, "Level1");
+                host.Press("LinePanel/Image");
+                Assert.True(host.Until(() => GameHost.Open<FristRechargeHandler>() != null));
+                host.Press("FristRechargePanel/closeBtn");
+                host.Press("TaskGridPanel/PreferenceTask");
+                host.Press("TurntablePanel/panel/jumpShop");
+                Assert.True(host.Until(() => GameHost.Open<ShopPanelHandle>() != null));
+                host.Press("ShopPanel/Layer_UI/closeBtn");
+                host.Frames(2);
+                PlayTests.Shoot(host, puzzle, 0, 2);
+                Assert.True(host.Until(() => Scene.IsPopupOpen("ClearPopup"), 20), "no clear popup");
             }
         }
 

@@ -16,7 +16,7 @@ namespace Tests
         // Logs in, opens the level map from the hall, starts the level of the map's button and closes its hint. The map
         // shows 30 buttons around the current level and can't scroll here: a level of package 0 out of view (index) is
         // opened as its button would open it.
-        static PuzzleCtrl Start(GameHost host, string button, int index = -1)
+        internal static PuzzleCtrl Start(GameHost host, string button, int index = -1)
         {
             host.LogIn();
             host.Press("HallPanel/GameItem/generalGame");
@@ -36,7 +36,7 @@ namespace Tests
         }
 
         // A touch at the world point over the board, then frames until the shot is resolved.
-        static void Shoot(GameHost host, PuzzleCtrl puzzle, float x, float y)
+        internal static void Shoot(GameHost host, PuzzleCtrl puzzle, float x, float y)
         {
             host.Touch(Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)));
             Assert.True(host.Until(() => Idle(puzzle)), "the shot did not settle");
