@@ -30,6 +30,18 @@ namespace GameServer
         public Dictionary<long, long> Clicks;
         // Order number -> order info (JSON) of the purchases started; none is ever paid here.
         public Dictionary<string, string> Orders;
+        // Endless mode: the score kept between sessions, and the free bubbles used on EndlessDay (yyyy-MM-dd).
+        public long EndlessScore, EndlessUsed;
+        public string EndlessDay;
+    }
+
+    // Endless mode's rules on the server: the free bubbles a day, the score a box costs and what it holds, the bombs.
+    public class EverMode
+    {
+        public class Bomb { public long Id, Cost; public long[] GiveBack, Weights; }
+        public long DailyBubbles, DrawScore;
+        public List<C.prop> DrawRewards = new List<C.prop>();
+        public List<Bomb> Bombs = new List<Bomb>();
     }
 
     public class Seed
@@ -37,6 +49,7 @@ namespace GameServer
         private static readonly JsonSerializer Json = JsonSerializer.Create(new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
         private readonly JObject defaults;
         public readonly List<C.prop> RealNameRewards;
+        public readonly EverMode EverMode;
         public readonly List<Account> Accounts = new List<Account>();
 
         public Seed(string path)
@@ -44,6 +57,7 @@ namespace GameServer
             JObject seed = JObject.Parse(File.ReadAllText(path));
             defaults = (JObject)seed["default"] ?? new JObject();
             RealNameRewards = (seed["realNameRewards"] ?? new JArray()).ToObject<List<C.prop>>(Json);
+            EverMode = (seed["everMode"] ?? new JObject()).ToObject<EverMode>(Json);
             foreach (JObject o in (JArray)seed["accounts"] ?? new JArray()) Accounts.Add(Make(o));
         }
 

@@ -19,6 +19,7 @@ namespace GameServer
         public const long Banned = 101018; // the client shows error_msg for this code
         // Reward prop ids that are currencies; any other id goes into the backpack.
         public const long GoldId = 1, EnergyId = 2, CrystalId = 3;
+        private static readonly Random Dice = new Random();
 
         // The response (null for a tag without a response type); pushes go to outbox.
         private SprotoTypeBase Answer(Conn c, int tag, SprotoTypeBase req, List<byte[]> outbox)
@@ -214,6 +215,44 @@ namespace GameServer
                     else held.state = q.state;
                     break;
                 }
+                case P.req_ever_mode_info.Tag: {
+                    var r = (C.req_ever_mode_info.response)rsp;
+                    EndlessToday(a);
+                    r.score = a.EndlessScore; r.daily_bubble_count = seed.EverMode.DailyBubbles; r.use_bubble_count = a.EndlessUsed;
+                    break;
+                }
+                case P.req_bubble_fire.Tag: {
+                    var r = (C.req_bubble_fire.response)rsp;
+                    EndlessToday(a);
+                    if (a.EndlessUsed >= seed.EverMode.DailyBubbles) r.error_code = NotEnough;
+                    else a.EndlessUsed++;
+                    r.daily_bubble_count = seed.EverMode.DailyBubbles; r.use_bubble_count = a.EndlessUsed;
+                    break;
+                }
+                case P.req_score_change.Tag: {
+                    var q = (C.req_score_change.request)req; var r = (C.req_score_change.response)rsp;
+                    if (q.type < 1 || q.type > 4 || q.score < 0) r.error_code = BadRequest;
+                    else a.EndlessScore += q.score;
+                    // Reaching the draw score opens a box, which costs that score.
+                    long cost = seed.EverMode.DrawScore;
+                    if (cost > 0 && a.EndlessScore >= cost)
+                    {
+                        a.EndlessScore -= cost;
+                        List<S.prop> rewards = Grant(a, seed.EverMode.DrawRewards).ConvertAll(p => new S.prop { id = p.id, quantity = p.quantity });
+                        outbox.Add(Push<S2CProtocol.send_ever_mode_score_draw>(new S.send_ever_mode_score_draw.request { cost_score = cost, score = a.EndlessScore, rewards = rewards }));
+                    }
+                    r.score = a.EndlessScore;
+                    break;
+                }
+                case P.req_use_bomb.Tag: {
+                    var q = (C.req_use_bomb.request)req; var r = (C.req_use_bomb.response)rsp;
+                    EverMode.Bomb bomb = seed.EverMode.Bombs.Find(b => b.Id == q.id);
+                    if (bomb == null) r.error_code = BadRequest;
+                    else if (a.Energy < bomb.Cost) r.error_code = NotEnough;
+                    else { r.add_energy = Draw(bomb.GiveBack, bomb.Weights); a.Energy += r.add_energy - bomb.Cost; }
+                    r.energy = a.Energy;
+                    break;
+                }
             }
             if (rsp != null && a != null) SetTotals(rsp, a);
             return Seed.Complete(rsp);
@@ -268,6 +307,24 @@ namespace GameServer
             string no = "ORD" + a.AccountId + "-" + (a.Orders.Count + 1);
             a.Orders[no] = new JObject { ["out_trade_no"] = no, ["subject"] = subject, ["price"] = price }.ToString(Formatting.None);
             return no;
+        }
+
+        // The free endless bubbles are counted per day.
+        private static void EndlessToday(Account a)
+        {
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            if (a.EndlessDay != today) { a.EndlessDay = today; a.EndlessUsed = 0; }
+        }
+
+        // One of the values, each as likely as its weight.
+        private static long Draw(long[] values, long[] weights)
+        {
+            long total = 0;
+            foreach (long w in weights) total += w;
+            long roll = (long)(Dice.NextDouble() * total);
+            for (int i = 0; i < values.Length; i++)
+                if ((roll -= weights[i]) < 0) return values[i];
+            return 0;
         }
 
         private static bool Add(List<string> list, string s)
