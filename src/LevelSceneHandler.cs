@@ -540,6 +540,11 @@ public class LevelSceneHandler : MonoBehaviour, IGameScene, IHandlerBase
         });
     }
 
+    private void OnClickEdit()
+    {
+        Scene.ChangeTo("EditScene");
+    }
+
     private void OnEscape()
     {
         // The exit popup is offered only while the level curtain is hidden.
