@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using PriveLio.Diagnostics;
 
@@ -9,6 +10,7 @@ namespace PriveLio
         // EU and EEA countries, where GDPR consent applies.
         const string EUCountries = "AT BE BG HR CY CZ DK EE FI FR DE GR HU IE IT LV LT LU MT NL PL PT RO SK SI ES SE IS LI NO GB";
         static string recoverPoint;
+        static readonly List<GameObject> alerts = new List<GameObject>();
 
         // No Firebase app runs in this build, so its dependencies never resolve.
         public static bool CheckAndFixedFirebase { get { return false; } }
@@ -48,12 +50,39 @@ namespace PriveLio
                 callback(value);
         }
 
-        // There is no system dialog here: the alert is logged and answered on the next frame as dismissed,
-        // which is OK when it has no cancel button and cancel otherwise.
+        // There is no system dialog here: the alert is logged and stands as the object "SystemAlert" (its title, message
+        // and buttons as texts) until a press on its "ok" or "cancel" (when given) answers it, as the user's tap would.
+        // A newer alert stands over the older ones, which are hidden until it is answered.
         public static void SystemAlert(string title, string message, string ok, string cancel, Action<bool> callback)
         {
             Debugger.Log("SystemAlert [" + title + "] " + message);
-            TaskManager.DoNextFrame(() => SafeCallback(callback, cancel == null));
+            var alert = new GameObject("SystemAlert");
+            UnityEngine.Object.DontDestroyOnLoad(alert);
+            if (alerts.Count > 0)
+                alerts[alerts.Count - 1].SetActive(false);
+            alerts.Add(alert);
+            AlertPart(alert, "title", title);
+            AlertPart(alert, "message", message);
+            AlertPart(alert, "ok", ok).AddComponent<tk2dUIItem>().OnRelease += () => Answer(alert, callback, true);
+            if (cancel != null)
+                AlertPart(alert, "cancel", cancel).AddComponent<tk2dUIItem>().OnRelease += () => Answer(alert, callback, false);
+        }
+
+        static void Answer(GameObject alert, Action<bool> callback, bool ok)
+        {
+            alerts.Remove(alert);
+            UnityEngine.Object.Destroy(alert);
+            if (alerts.Count > 0)
+                alerts[alerts.Count - 1].SetActive(true);
+            SafeCallback(callback, ok);
+        }
+
+        static GameObject AlertPart(GameObject alert, string name, string text)
+        {
+            var part = new GameObject(name);
+            part.transform.SetParent(alert.transform, false);
+            part.AddComponent<tk2dTextMesh>().text = text;
+            return part;
         }
 
         // Marks why the app is about to leave the foreground (an ad, a web page), so the return is not taken for a new session.
