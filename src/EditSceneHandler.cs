@@ -670,9 +670,10 @@ public class EditSceneHandler : MonoBehaviour, IGameScene, IHandlerBase {
     /// <summary>
     /// Lists 1-based indices of package levels whose starScore does not hold exactly three positive
     /// values. A level with an empty starScore array is never listed, because the inner loop does
-    /// not run for it.
+    /// not run for it. The package is the text that conditions.packageTextName names in the data set's folder.
     /// </summary>
     private void OnClickStarCheck() {
+        editPackage = new Data.Package { levels = JsonReader.Deserialize<Data.Level[]>(File.ReadAllText("Assets/Data/text/" + DataContainer<Data.Root>.GetPostfix() + "/" + conditions.packageTextName + ".txt")) };
         string notValidLevel = "";
         for (int i = 0; i < editPackage.levels.Length; i++) {
             for (int j = 0; j < editPackage.levels[i].boardCondition.starScore.Length; j++) {

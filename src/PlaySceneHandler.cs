@@ -621,8 +621,9 @@ public class PlaySceneHandler : MonoBehaviour, IGameScene, IHandlerBase {
 		}
         // 同步服务器关卡数据
         Debug.Log(currentlevel.levelNumber + "    " + currentlevel.record.starCount);
-        // Sent even in edit mode, using whatever stars are in the record.
-        Singleton<PlayerModel>.Instance.req_pass_user_info(currentlevel.levelNumber, currentlevel.record.starCount);
+        // Not in edit mode, which writes no record.
+        if (!isEdit)
+            Singleton<PlayerModel>.Instance.req_pass_user_info(currentlevel.levelNumber, currentlevel.record.starCount);
 		BMSoundHelper.Play ("play_clear");
 
 		OnCloseClearRibbonPopup (isFirstClear, scoreInfo, addedStarCount);
@@ -1189,6 +1190,8 @@ public class PlaySceneHandler : MonoBehaviour, IGameScene, IHandlerBase {
 	void OnCloseClearPopup(ClearType type, bool isMove) {
 		if (!isEdit) {
 			MoveLevel (type, isMove);
+		} else {
+			Scene.ChangeTo("EditScene");
 		}
 	}
 
