@@ -19,7 +19,8 @@ using UnityEngine.UI;
 static class Program
 {
     const string Help = "commands: press <path> | hold <path> <seconds> | type <path> <text> | touch x y | drag x1 y1 x2 y2 | back | wait <seconds> | panels | look <path> | quit"
-        + "\n(a path is \"a/b/c\", quoted when it holds spaces; a panel is found by its prefab name, e.g. LoginPanel/loginBtn)";
+        + "\n(a path is \"a/b/c\", quoted when it holds spaces; a panel is found by its prefab name, e.g. LoginPanel/loginBtn)"
+        + "\nthe inspector: set <path> <field> <value> | call <path> <method> [arguments] (values as in a layout: 5, true, Red, \"text\", a;b;c)";
     static readonly BlockingCollection<string> lines = new BlockingCollection<string>();
 
     static void Main()
@@ -93,6 +94,8 @@ static class Program
                 break;
             case "touch": Pointer(new Vector3(Num(w[1]), Num(w[2])), new Vector3(Num(w[1]), Num(w[2])), 0); break;
             case "drag": Pointer(new Vector3(Num(w[1]), Num(w[2])), new Vector3(Num(w[3]), Num(w[4])), 10); break;
+            case "set":
+            case "call": Inspect(w[0] == "set", Find(w[1].Trim('"')), w[2], w.Skip(3).ToArray()); PlayerLoop.RunFrame(); break;
             default: Console.WriteLine(Help); break;
         }
         return true;
@@ -121,6 +124,34 @@ static class Program
         else if (toggle != null) toggle.Press();
         else if (item != null) item.SimulateClick();
         else Console.WriteLine("nothing to press on " + go.name);
+    }
+
+    // What Unity's inspector does: a public field (or property) of a component of the object set to a value, or a public
+    // method of it called with values, each written as in a layout.
+    static void Inspect(bool set, GameObject go, string name, string[] values)
+    {
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            Type type = c.GetType();
+            if (set && (type.GetField(name) != null || type.GetProperty(name) != null))
+            {
+                FieldInfo f = type.GetField(name);
+                PropertyInfo p = type.GetProperty(name);
+                object value = Layout.Value(string.Join(" ", values), f != null ? f.FieldType : p.PropertyType);
+                if (f != null) f.SetValue(c, value); else p.SetValue(c, value);
+                Console.WriteLine("  " + type.Name + "." + name + " = " + (value is Array a ? string.Join(";", a.Cast<object>()) : value));
+                return;
+            }
+            MethodInfo m = set ? null : type.GetMethods().FirstOrDefault(x => x.Name == name && x.GetParameters().Length == values.Length);
+            if (m != null)
+            {
+                object[] args = m.GetParameters().Select((x, i) => Layout.Value(values[i], x.ParameterType)).ToArray();
+                try { object result = m.Invoke(c, args); if (m.ReturnType != typeof(void)) Console.WriteLine("  " + result); }
+                catch (TargetInvocationException e) { Console.WriteLine("! " + e.InnerException); }
+                return;
+            }
+        }
+        Console.WriteLine("no public " + (set ? "field " : "method ") + name + (set ? "" : " of " + values.Length + " arguments") + " on " + go.name);
     }
 
     // Mouse down at from, moved to `to` over the given frames, released.

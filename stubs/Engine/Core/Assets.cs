@@ -172,6 +172,9 @@ namespace UnityEngine
             throw new Exception($"{file}: {c.GetType().Name} has no field {member}");
         }
 
+        // A value written as in a layout, for a member of the given type (the inspector's field, as the host types it).
+        public static object Value(string v, Type type) => Parse(v, type, new Dictionary<string, GameObject>(), null);
+
         static object Parse(string v, Type type, Dictionary<string, GameObject> objects, object current)
         {
             if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
