@@ -133,10 +133,10 @@ static class Program
         foreach (Component c in go.GetComponents<Component>())
         {
             Type type = c.GetType();
-            if (set && (type.GetField(name) != null || type.GetProperty(name) != null))
+            FieldInfo f = type.GetField(name);
+            PropertyInfo p = type.GetProperty(name);
+            if (set && (f != null || p != null))
             {
-                FieldInfo f = type.GetField(name);
-                PropertyInfo p = type.GetProperty(name);
                 object value = Layout.Value(string.Join(" ", values), f != null ? f.FieldType : p.PropertyType);
                 if (f != null) f.SetValue(c, value); else p.SetValue(c, value);
                 Console.WriteLine("  " + type.Name + "." + name + " = " + (value is Array a ? string.Join(";", a.Cast<object>()) : value));
@@ -147,7 +147,7 @@ static class Program
             {
                 object[] args = m.GetParameters().Select((x, i) => Layout.Value(values[i], x.ParameterType)).ToArray();
                 try { object result = m.Invoke(c, args); if (m.ReturnType != typeof(void)) Console.WriteLine("  " + result); }
-                catch (TargetInvocationException e) { Console.WriteLine("! " + e.InnerException); }
+                catch (TargetInvocationException e) { Console.WriteLine("! " + e.InnerException.Message); }
                 return;
             }
         }
