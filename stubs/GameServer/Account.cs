@@ -24,6 +24,13 @@ namespace GameServer
         public List<S.goods_info> Goods;
         public List<C.new_task_info> Tasks;
         public List<C.popularize_item> Invites;
+        // The invite tasks (one a column of a friend's task_state, 1 when done) and the crystal their claims have paid.
+        public List<C.popularize_task> InviteTasks;
+        public long MaxFriend, InviteAwarded;
+        public List<C.offer_reward_task> OfferTasks;
+        public List<S.offer_reward_task_record> OfferRecords;
+        // What get_newbie_guide_gift gives an account that has no guide progress yet.
+        public List<C.prop> GuideGift;
         public long FirstGiftId, FirstGiftBought, FirstGiftPopups, InvestCanBuy;
         public List<C.prop> InvestAward1, InvestAward2;
         public List<long> InvestStatus;

@@ -17,6 +17,7 @@ namespace GameServer
         public const long OrderCreated = (long)ErrorCode.order_path_goods_purchase_limit;
         public const long BadRequest = 100002, NotLoggedIn = 100003, NotEnough = 100004;
         public const long Banned = 101018; // the client shows error_msg for this code
+        public const long OwnCode = 101029, NoSuchCode = 101030, NotEnoughCrystal = 101050; // ErrorConfig's codes
         // Reward prop ids that are currencies; any other id goes into the backpack.
         public const long GoldId = 1, EnergyId = 2, CrystalId = 3;
 
@@ -47,6 +48,10 @@ namespace GameServer
                         ["uid"] = a.Uid, ["nickname"] = a.Nickname, ["account_id"] = a.AccountId, ["gold"] = a.Gold,
                         ["energy"] = a.Energy, ["crystal"] = a.Crystal, ["img_url"] = a.ImgUrl,
                         ["authentication"] = a.Authentication, ["alipay_user_id"] = a.AlipayUserId }.ToString(Formatting.None);
+                    // The hall's red dots (event 1 shows one, 2 none): claimable daily and offer-reward tasks.
+                    outbox.Add(Push<S2CProtocol.push_red_point_tips>(new S.push_red_point_tips.request { red_point_list = new List<S.red_point_item> {
+                        new S.red_point_item { biz_id = 70, event_id = a.Tasks.Exists(t => t.status == (long)TaskState.WaitReward) ? 1 : 2 },
+                        new S.red_point_item { biz_id = 73, event_id = a.OfferTasks.Exists(t => t.status == (long)TaskState.WaitReward) ? 1 : 2 } } }));
                     break;
                 }
                 case P.req_backpack_data.Tag: ((C.req_backpack_data.response)rsp).props = a.Props; break;
@@ -67,6 +72,12 @@ namespace GameServer
                     break;
                 }
                 case P.get_newbie_guide_progress.Tag: ((C.get_newbie_guide_progress.response)rsp).progress = a.Guide; break;
+                case P.get_newbie_guide_gift.Tag: {
+                    var r = (C.get_newbie_guide_gift.response)rsp;
+                    if (a.Guide.Count > 0) r.error_code = BadRequest;
+                    else r.award = Grant(a, a.GuideGift);
+                    break;
+                }
                 case P.set_newbie_guide_step.Tag: {
                     var q = (C.set_newbie_guide_step.request)req;
                     C.newbie_guide_step step = a.Guide.Find(s => s.id == q.id);
@@ -176,19 +187,76 @@ namespace GameServer
                     C.new_task_info t = a.Tasks.Find(x => x.task_id == q.id);
                     r.id = q.id;
                     if (t == null || t.status != (long)TaskState.WaitReward) r.error_code = BadRequest;
-                    else t.status = (long)TaskState.AlreadyReward;
+                    else
+                    {
+                        t.status = (long)TaskState.AlreadyReward;
+                        Grant(a, new List<C.prop> { new C.prop { id = CrystalId, quantity = (long)Config("RedBagConfig", q.id)["award"] } });
+                    }
                     break;
                 }
-                case P.req_popularize.Tag: ((C.req_popularize.response)rsp).can_bind = string.IsNullOrEmpty(a.BoundTo) ? 1 : 0; break;
+                case P.req_offer_reward_task_info.Tag: ((C.req_offer_reward_task_info.response)rsp).task_info = a.OfferTasks; break;
+                case P.req_offer_reward_task_accept.Tag: {
+                    var q = (C.req_offer_reward_task_accept.request)req; var r = (C.req_offer_reward_task_accept.response)rsp;
+                    C.offer_reward_task t = a.OfferTasks.Find(x => x.id == q.id);
+                    r.id = q.id;
+                    if (t == null || t.status != (long)TaskState.unaccep) r.error_code = BadRequest;
+                    else if (a.Crystal < (long)Config("OfferRewardTask", q.id)["cost"]) r.error_code = NotEnoughCrystal;
+                    else { a.Crystal -= (long)Config("OfferRewardTask", q.id)["cost"]; t.status = (long)TaskState.WaitComplete; t.progress = 0; }
+                    break;
+                }
+                case P.req_offer_reward_task_award.Tag: {
+                    var q = (C.req_offer_reward_task_award.request)req; var r = (C.req_offer_reward_task_award.response)rsp;
+                    C.offer_reward_task t = a.OfferTasks.Find(x => x.id == q.id);
+                    r.id = q.id;
+                    if (t == null || t.status != (long)TaskState.WaitReward) { r.error_code = BadRequest; break; }
+                    t.status = (long)TaskState.AlreadyReward;
+                    // Award type 1 is paid to the player's Alipay account, the others into the game.
+                    JToken row = Config("OfferRewardTask", q.id);
+                    List<C.prop> given = row["rewards"].ToObject<List<C.prop>>();
+                    if ((long)row["award_type"] != 1) Grant(a, given);
+                    a.OfferRecords.Add(new S.offer_reward_task_record { time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), finish = 1,
+                        rewards = given.ConvertAll(p => new S.prop { id = p.id, quantity = p.quantity }) });
+                    // The tasks that had this one as their premise can be accepted now.
+                    foreach (C.offer_reward_task x in a.OfferTasks)
+                        if (x.status == (long)TaskState.Locked && (long)Config("OfferRewardTask", x.id)["premise"] == q.id) x.status = (long)TaskState.unaccep;
+                    break;
+                }
+                case P.req_offer_reward_task_record.Tag:
+                    outbox.Add(Push<S2CProtocol.send_offer_reward_task_record>(new S.send_offer_reward_task_record.request { data = a.OfferRecords }));
+                    break;
+                case P.req_alipay_auth.Tag: {
+                    // The auth code stands for the Alipay user who granted it.
+                    string code = ((C.req_alipay_auth.request)req).auth_code;
+                    if (string.IsNullOrEmpty(code)) { ((C.req_alipay_auth.response)rsp).error_code = BadRequest; break; }
+                    a.AlipayUserId = "alipay-" + code;
+                    outbox.Add(Push<S2CProtocol.notify_alipay_auth>(new S.notify_alipay_auth.request { error_code = Ok }));
+                    break;
+                }
+                case P.req_popularize.Tag: {
+                    var r = (C.req_popularize.response)rsp;
+                    r.can_bind = string.IsNullOrEmpty(a.BoundTo) ? 1 : 0;
+                    r.tasks = a.InviteTasks; r.max_friend = a.MaxFriend;
+                    r.award = new C.prop { id = CrystalId, quantity = InviteEarned(a) - a.InviteAwarded };
+                    break;
+                }
+                case P.req_popularize_award.Tag: {
+                    long due = InviteEarned(a) - a.InviteAwarded;
+                    if (due <= 0) { ((C.req_popularize_award.response)rsp).error_code = BadRequest; break; }
+                    Grant(a, new List<C.prop> { new C.prop { id = CrystalId, quantity = due } });
+                    a.InviteAwarded += due;
+                    break;
+                }
                 case P.req_popularize_friends.Tag: ((C.req_popularize_friends.response)rsp).friends = a.Invites; break;
                 case P.req_popularize_bind.Tag: {
                     var q = (C.req_popularize_bind.request)req; var r = (C.req_popularize_bind.response)rsp;
                     long id;
                     Account inviter = null;
                     if (long.TryParse(q.id, out id)) foreach (Account x in Accounts.Values) if (x.AccountId == id) inviter = x;
-                    if (inviter == null || inviter == a || !string.IsNullOrEmpty(a.BoundTo)) { r.error_code = BadRequest; break; }
+                    if (inviter == null || inviter == a) { r.error_code = inviter == null ? NoSuchCode : OwnCode; break; }
+                    if (!string.IsNullOrEmpty(a.BoundTo)) { r.error_code = BadRequest; break; }
                     a.BoundTo = q.id;
-                    inviter.Invites.Add(new C.popularize_item { account_id = a.AccountId, name = a.Nickname, icon = a.ImgUrl, task_state = new List<long>() });
+                    // Binding the code is the friend's first invite task.
+                    inviter.Invites.Add(new C.popularize_item { account_id = a.AccountId, name = a.Nickname, icon = a.ImgUrl, task_state = new List<long> { 1, 0, 0 } });
                     break;
                 }
                 case P.req_pass_user_info.Tag:
@@ -205,6 +273,21 @@ namespace GameServer
                     if (!long.TryParse(q.gold, out delta)) r.error_code = BadRequest;
                     else if (a.Gold + delta < 0) r.error_code = NotEnough;
                     else a.Gold += delta;
+                    break;
+                }
+                case P.gm.Tag: {
+                    // "add <prop id> <count>" gives the account a currency (1 gold, 2 energy, 3 crystal) or a prop, told
+                    // to the client as a prop change; "help" lists the commands.
+                    var r = (C.gm.response)rsp;
+                    string[] w = (((C.gm.request)req).cmd ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    long id, n;
+                    if (w.Length == 1 && w[0] == "help") r.help = "add <prop id> <count>";
+                    else if (w.Length == 3 && w[0] == "add" && long.TryParse(w[1], out id) && long.TryParse(w[2], out n))
+                    {
+                        Grant(a, new List<C.prop> { new C.prop { id = id, quantity = n } });
+                        outbox.Add(Push<S2CProtocol.push_prop_change>(new S.push_prop_change.request { action = 1, items = new List<S.prop> { new S.prop { id = id, quantity = n } } }));
+                    }
+                    else r.error_code = BadRequest;
                     break;
                 }
                 case P.req_pass_level_gift.Tag: {
@@ -255,6 +338,23 @@ namespace GameServer
                 }
             }
             return given;
+        }
+
+        // What the friends' done invite tasks earn in all.
+        private static long InviteEarned(Account a)
+        {
+            long n = 0;
+            foreach (C.popularize_item f in a.Invites)
+                for (int i = 0; i < f.task_state.Count && i < a.InviteTasks.Count; i++) if (f.task_state[i] == 1) n += a.InviteTasks[i].award.quantity;
+            return n;
+        }
+
+        // A row of one of the game's config tables, which the server shares with the client (Assets/Resources/Json).
+        private static JToken Config(string table, long id)
+        {
+            JObject t = JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Resources", "Json", table + ".txt")));
+            foreach (JToken row in t["info"]) if ((long)row["Id"] == id) return row;
+            return null;
         }
 
         private static List<C.prop> TakeMail(Account a, S.mail m)

@@ -91,15 +91,7 @@ namespace GameServer
                     c.Key = rsa.Decrypt(frame, RSAEncryptionPadding.Pkcs1);
                 }
                 while ((frame = ReadFrame(stream)) != null)
-                {
-                    foreach (byte[] message in Handle(c, UEncrypt.Des(c.Key, frame, false)))
-                    {
-                        byte[] payload = UEncrypt.Des(c.Key, message, true);
-                        byte[] header = { (byte)(payload.Length >> 8), (byte)payload.Length };
-                        stream.Write(header, 0, 2);
-                        stream.Write(payload, 0, payload.Length);
-                    }
-                }
+                    foreach (byte[] message in Handle(c, UEncrypt.Des(c.Key, frame, false))) Send(c, message);
             }
             catch (Exception e)
             {
@@ -110,6 +102,24 @@ namespace GameServer
                 lock (conns) conns.Remove(c);
                 c.Tcp.Close();
             }
+        }
+
+        private static void Send(Conn c, byte[] message)
+        {
+            byte[] payload = UEncrypt.Des(c.Key, message, true);
+            byte[] header = { (byte)(payload.Length >> 8), (byte)payload.Length };
+            lock (c)
+            {
+                c.Tcp.GetStream().Write(header, 0, 2);
+                c.Tcp.GetStream().Write(payload, 0, payload.Length);
+            }
+        }
+
+        // A push of the server's own (T a push of S2CProtocol) to every connection logged in as the account.
+        public void Push<T>(string openId, SprotoTypeBase body)
+        {
+            byte[] message = Push<T>(body);
+            lock (conns) foreach (Conn c in conns) if (c.Account != null && c.Account.OpenId == openId) Send(c, message);
         }
 
         private static byte[] ReadFrame(Stream stream)
