@@ -13,5 +13,6 @@ public class ModelManager : Singleton<ModelManager>
         Singleton<MessageManager>.Instance.Clear();
         Singleton<MailModel>.Instance.Clear();
         ModuleManager.Instance.Get<GamePlayModule>().Release();
+        ModuleManager.Instance.Get<GamePlayModule>().Load();
     }
 }

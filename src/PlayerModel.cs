@@ -37,6 +37,7 @@ public class PlayerModel : Singleton<PlayerModel>
         player.imgURL = jsonuser["img_url"].ToString();
         player.authentication = int.Parse(jsonuser["authentication"].ToString());
         player.alipayUserId = jsonuser["alipay_user_id"].ToString();
+        player.props = new Dictionary<long, S2CSprotoType.prop>();
 
         // With real-name display off, the player is treated as authenticated regardless of the
         // server value.
