@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # The start: builds, starts the stand-in game server on this machine, then the game (the example host) against it.
-# The game reads its commands from the console (type "help" for the list). BUBBLE_PORT sets the server's port.
+# The game reads its commands from the console (type "help" for the list). BUBBLE_PORT sets the server's port,
+# BUBBLE_USER the phone's signed-in user (read by the game).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Game.slnx -v q -nologo -clp:NoSummary

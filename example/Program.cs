@@ -1,7 +1,8 @@
 // The start of the game, doing what the Unity player does: a data folder, scene 0, frames about 30 a second of wall
 // time, the game's log on the console, and the user's input from the console, one command a line (see Help).
 // Nothing of the game is made here. Run from the repository root: dotnet run --project example
-// Settings: BUBBLE_DATA (persistentDataPath, default .run/persistent), BUBBLE_PORT (the local server's port, default 8889).
+// Settings: BUBBLE_DATA (persistentDataPath, default .run/persistent), BUBBLE_PORT (the local server's port, default 8889),
+// BUBBLE_USER (the phone's signed-in user, default qa1).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -30,6 +31,7 @@ static class Program
         PlayerPrefs.SetString("bubble_ip", "127.0.0.1");
         PlayerPrefs.SetString("bubble_post", Environment.GetEnvironmentVariable("BUBBLE_PORT") ?? "8889");
         PlayerPrefs.Save();
+        Phone.UserId = Environment.GetEnvironmentVariable("BUBBLE_USER") ?? Phone.UserId;
         Application.logMessageReceived += (text, trace, type) =>
             Console.WriteLine(type == LogType.Log ? text : "[" + type + "] " + text + (type == LogType.Exception ? "\n" + trace : ""));
         new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();

@@ -152,6 +152,7 @@ namespace UnityEngine.UI
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         public Graphic graphic;
+        public ToggleGroup group;
         [SerializeField] bool m_IsOn;
         public bool isOn
         {
@@ -161,11 +162,23 @@ namespace UnityEngine.UI
                 if (m_IsOn == value) return;
                 m_IsOn = value;
                 if (graphic != null) graphic.enabled = value;
+                if (value && group != null) group.NotifyToggleOn(this);
                 onValueChanged.Invoke(value);
             }
         }
         public virtual void OnPointerClick(PointerEventData e) => Press();
-        public void Press() { if (IsActive() && IsInteractable()) isOn = !isOn; }
+        // In a group that allows none off, a tap on the toggle that is on leaves it on.
+        public void Press() { if (IsActive() && IsInteractable() && !(isOn && group != null && !group.allowSwitchOff)) isOn = !isOn; }
+    }
+
+    // Toggles whose group is this one: turning one on turns the others off.
+    public class ToggleGroup : UIBehaviour
+    {
+        public bool allowSwitchOff;
+        internal void NotifyToggleOn(Toggle on)
+        {
+            foreach (Toggle t in FindObjectsOfType<Toggle>()) if (t != on && t.group == this) t.isOn = false;
+        }
     }
 
     public class Slider : Selectable

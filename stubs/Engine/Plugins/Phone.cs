@@ -1,6 +1,7 @@
 // Stand-in for the app's Android activity (the Java side behind AndroidJavaObject "currentActivity"): sign-in
-// answers a stand-in user, payment answers unpaid, both through UnitySendMessage to the SDK object, as the Java
-// side does. Registered as the default answers of AndroidPhone; only a test's own call may change them.
+// answers a stand-in user, Alipay auth answers an auth code of that user, payment answers unpaid, each through
+// UnitySendMessage to the SDK object, as the Java side does. Registered as the default answers of AndroidPhone;
+// only a test's own call may change them.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,6 +19,7 @@ namespace UnityEngine
             foreach (string pay in new[] { "QuicksdkPay", "HfPay" })
                 AndroidPhone.Answers[pay] = a => Answer("OnPayCallBack", "{\"errmsg\":\"unpaid\"}");
             AndroidPhone.Answers["GetAndroidId"] = a => DeviceId;
+            AndroidPhone.Answers["auth"] = a => Answer("OnAlipayAuthCallBack", "{\"authCode\":\"auth-" + UserId + "\"}");
         }
 
         // Touching this makes sure the default answers are registered.
