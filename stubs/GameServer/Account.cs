@@ -24,6 +24,13 @@ namespace GameServer
         public List<S.goods_info> Goods;
         public List<C.new_task_info> Tasks;
         public List<C.popularize_item> Invites;
+        // The invite tasks (one a column of a friend's task_state, 1 when done) and the crystal their claims have paid.
+        public List<C.popularize_task> InviteTasks;
+        public long MaxFriend, InviteAwarded;
+        public List<C.offer_reward_task> OfferTasks;
+        public List<S.offer_reward_task_record> OfferRecords;
+        // What get_newbie_guide_gift gives an account that has no guide progress yet.
+        public List<C.prop> GuideGift;
         public long FirstGiftId, FirstGiftBought, FirstGiftPopups, InvestCanBuy;
         // Recharge roulette spins left.
         public long Spins;
@@ -32,6 +39,18 @@ namespace GameServer
         public Dictionary<long, long> Clicks;
         // Order number -> order info (JSON) of the purchases started; none is ever paid here.
         public Dictionary<string, string> Orders;
+        // Endless mode: the score kept between sessions, and the free bubbles used on EndlessDay (yyyy-MM-dd).
+        public long EndlessScore, EndlessUsed;
+        public string EndlessDay;
+    }
+
+    // Endless mode's rules on the server: the free bubbles a day, the score a box costs and what it holds, the bombs.
+    public class EverMode
+    {
+        public class Bomb { public long Id, Cost; public long[] GiveBack, Weights; }
+        public long DailyBubbles, DrawScore;
+        public List<C.prop> DrawRewards = new List<C.prop>();
+        public List<Bomb> Bombs = new List<Bomb>();
     }
 
     public class Seed
@@ -41,6 +60,7 @@ namespace GameServer
         public readonly List<C.prop> RealNameRewards;
         // The feature switches the web part answers: {functional, channel_id} a feature switched off for that channel.
         public readonly JArray Switches;
+        public readonly EverMode EverMode;
         public readonly List<Account> Accounts = new List<Account>();
 
         public Seed(string path)
@@ -49,6 +69,7 @@ namespace GameServer
             defaults = (JObject)seed["default"] ?? new JObject();
             RealNameRewards = (seed["realNameRewards"] ?? new JArray()).ToObject<List<C.prop>>(Json);
             Switches = (JArray)seed["switches"] ?? new JArray();
+            EverMode = (seed["everMode"] ?? new JObject()).ToObject<EverMode>(Json);
             foreach (JObject o in (JArray)seed["accounts"] ?? new JArray()) Accounts.Add(Make(o));
         }
 

@@ -18,12 +18,14 @@ namespace GameServer
         public const long OrderCreated = (long)ErrorCode.order_path_goods_purchase_limit;
         public const long BadRequest = 100002, NotLoggedIn = 100003, NotEnough = 100004;
         public const long Banned = 101018; // the client shows error_msg for this code
+        public const long OwnCode = 101029, NoSuchCode = 101030, NotEnoughCrystal = 101050; // ErrorConfig's codes
         // Reward prop ids that are currencies; any other id goes into the backpack.
         public const long GoldId = 1, EnergyId = 2, CrystalId = 3;
         // The requests after which the hall's red dots are pushed again.
         private static readonly int[] RedPointTags = { P.login.Tag, P.open_mail.Tag, P.take_mail_reward.Tag, P.take_all_mail_reward.Tag,
             P.delete_all_mail.Tag, P.req_investment_award.Tag, P.req_accum_recharge_roulette_award.Tag };
         private static List<Turntable> wheel;
+        private static readonly Random Dice = new Random();
 
         // The response (null for a tag without a response type); pushes go to outbox.
         private SprotoTypeBase Answer(Conn c, int tag, SprotoTypeBase req, List<byte[]> outbox)
@@ -52,6 +54,10 @@ namespace GameServer
                         ["uid"] = a.Uid, ["nickname"] = a.Nickname, ["account_id"] = a.AccountId, ["gold"] = a.Gold,
                         ["energy"] = a.Energy, ["crystal"] = a.Crystal, ["img_url"] = a.ImgUrl,
                         ["authentication"] = a.Authentication, ["alipay_user_id"] = a.AlipayUserId }.ToString(Formatting.None);
+                    // The hall's red dots (event 1 shows one, 2 none): claimable daily and offer-reward tasks.
+                    outbox.Add(Push<S2CProtocol.push_red_point_tips>(new S.push_red_point_tips.request { red_point_list = new List<S.red_point_item> {
+                        new S.red_point_item { biz_id = 70, event_id = a.Tasks.Exists(t => t.status == (long)TaskState.WaitReward) ? 1 : 2 },
+                        new S.red_point_item { biz_id = 73, event_id = a.OfferTasks.Exists(t => t.status == (long)TaskState.WaitReward) ? 1 : 2 } } }));
                     break;
                 }
                 case P.req_backpack_data.Tag: ((C.req_backpack_data.response)rsp).props = a.Props; break;
@@ -72,6 +78,12 @@ namespace GameServer
                     break;
                 }
                 case P.get_newbie_guide_progress.Tag: ((C.get_newbie_guide_progress.response)rsp).progress = a.Guide; break;
+                case P.get_newbie_guide_gift.Tag: {
+                    var r = (C.get_newbie_guide_gift.response)rsp;
+                    if (a.Guide.Count > 0) r.error_code = BadRequest;
+                    else r.award = Grant(a, a.GuideGift);
+                    break;
+                }
                 case P.set_newbie_guide_step.Tag: {
                     var q = (C.set_newbie_guide_step.request)req;
                     C.newbie_guide_step step = a.Guide.Find(s => s.id == q.id);
@@ -200,19 +212,76 @@ namespace GameServer
                     C.new_task_info t = a.Tasks.Find(x => x.task_id == q.id);
                     r.id = q.id;
                     if (t == null || t.status != (long)TaskState.WaitReward) r.error_code = BadRequest;
-                    else t.status = (long)TaskState.AlreadyReward;
+                    else
+                    {
+                        t.status = (long)TaskState.AlreadyReward;
+                        Grant(a, new List<C.prop> { new C.prop { id = CrystalId, quantity = (long)Config("RedBagConfig", q.id)["award"] } });
+                    }
                     break;
                 }
-                case P.req_popularize.Tag: ((C.req_popularize.response)rsp).can_bind = string.IsNullOrEmpty(a.BoundTo) ? 1 : 0; break;
+                case P.req_offer_reward_task_info.Tag: ((C.req_offer_reward_task_info.response)rsp).task_info = a.OfferTasks; break;
+                case P.req_offer_reward_task_accept.Tag: {
+                    var q = (C.req_offer_reward_task_accept.request)req; var r = (C.req_offer_reward_task_accept.response)rsp;
+                    C.offer_reward_task t = a.OfferTasks.Find(x => x.id == q.id);
+                    r.id = q.id;
+                    if (t == null || t.status != (long)TaskState.unaccep) r.error_code = BadRequest;
+                    else if (a.Crystal < (long)Config("OfferRewardTask", q.id)["cost"]) r.error_code = NotEnoughCrystal;
+                    else { a.Crystal -= (long)Config("OfferRewardTask", q.id)["cost"]; t.status = (long)TaskState.WaitComplete; t.progress = 0; }
+                    break;
+                }
+                case P.req_offer_reward_task_award.Tag: {
+                    var q = (C.req_offer_reward_task_award.request)req; var r = (C.req_offer_reward_task_award.response)rsp;
+                    C.offer_reward_task t = a.OfferTasks.Find(x => x.id == q.id);
+                    r.id = q.id;
+                    if (t == null || t.status != (long)TaskState.WaitReward) { r.error_code = BadRequest; break; }
+                    t.status = (long)TaskState.AlreadyReward;
+                    // Award type 1 is paid to the player's Alipay account, the others into the game.
+                    JToken row = Config("OfferRewardTask", q.id);
+                    List<C.prop> given = row["rewards"].ToObject<List<C.prop>>();
+                    if ((long)row["award_type"] != 1) Grant(a, given);
+                    a.OfferRecords.Add(new S.offer_reward_task_record { time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), finish = 1,
+                        rewards = given.ConvertAll(p => new S.prop { id = p.id, quantity = p.quantity }) });
+                    // The tasks that had this one as their premise can be accepted now.
+                    foreach (C.offer_reward_task x in a.OfferTasks)
+                        if (x.status == (long)TaskState.Locked && (long)Config("OfferRewardTask", x.id)["premise"] == q.id) x.status = (long)TaskState.unaccep;
+                    break;
+                }
+                case P.req_offer_reward_task_record.Tag:
+                    outbox.Add(Push<S2CProtocol.send_offer_reward_task_record>(new S.send_offer_reward_task_record.request { data = a.OfferRecords }));
+                    break;
+                case P.req_alipay_auth.Tag: {
+                    // The auth code stands for the Alipay user who granted it.
+                    string code = ((C.req_alipay_auth.request)req).auth_code;
+                    if (string.IsNullOrEmpty(code)) { ((C.req_alipay_auth.response)rsp).error_code = BadRequest; break; }
+                    a.AlipayUserId = "alipay-" + code;
+                    outbox.Add(Push<S2CProtocol.notify_alipay_auth>(new S.notify_alipay_auth.request { error_code = Ok }));
+                    break;
+                }
+                case P.req_popularize.Tag: {
+                    var r = (C.req_popularize.response)rsp;
+                    r.can_bind = string.IsNullOrEmpty(a.BoundTo) ? 1 : 0;
+                    r.tasks = a.InviteTasks; r.max_friend = a.MaxFriend;
+                    r.award = new C.prop { id = CrystalId, quantity = InviteEarned(a) - a.InviteAwarded };
+                    break;
+                }
+                case P.req_popularize_award.Tag: {
+                    long due = InviteEarned(a) - a.InviteAwarded;
+                    if (due <= 0) { ((C.req_popularize_award.response)rsp).error_code = BadRequest; break; }
+                    Grant(a, new List<C.prop> { new C.prop { id = CrystalId, quantity = due } });
+                    a.InviteAwarded += due;
+                    break;
+                }
                 case P.req_popularize_friends.Tag: ((C.req_popularize_friends.response)rsp).friends = a.Invites; break;
                 case P.req_popularize_bind.Tag: {
                     var q = (C.req_popularize_bind.request)req; var r = (C.req_popularize_bind.response)rsp;
                     long id;
                     Account inviter = null;
                     if (long.TryParse(q.id, out id)) foreach (Account x in Accounts.Values) if (x.AccountId == id) inviter = x;
-                    if (inviter == null || inviter == a || !string.IsNullOrEmpty(a.BoundTo)) { r.error_code = BadRequest; break; }
+                    if (inviter == null || inviter == a) { r.error_code = inviter == null ? NoSuchCode : OwnCode; break; }
+                    if (!string.IsNullOrEmpty(a.BoundTo)) { r.error_code = BadRequest; break; }
                     a.BoundTo = q.id;
-                    inviter.Invites.Add(new C.popularize_item { account_id = a.AccountId, name = a.Nickname, icon = a.ImgUrl, task_state = new List<long>() });
+                    // Binding the code is the friend's first invite task.
+                    inviter.Invites.Add(new C.popularize_item { account_id = a.AccountId, name = a.Nickname, icon = a.ImgUrl, task_state = new List<long> { 1, 0, 0 } });
                     break;
                 }
                 case P.req_pass_user_info.Tag:
@@ -231,11 +300,64 @@ namespace GameServer
                     else a.Gold += delta;
                     break;
                 }
+                case P.gm.Tag: {
+                    // "add <prop id> <count>" gives the account a currency (1 gold, 2 energy, 3 crystal) or a prop, told
+                    // to the client as a prop change; "help" lists the commands.
+                    var r = (C.gm.response)rsp;
+                    string[] w = (((C.gm.request)req).cmd ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    long id, n;
+                    if (w.Length == 1 && w[0] == "help") r.help = "add <prop id> <count>";
+                    else if (w.Length == 3 && w[0] == "add" && long.TryParse(w[1], out id) && long.TryParse(w[2], out n))
+                    {
+                        Grant(a, new List<C.prop> { new C.prop { id = id, quantity = n } });
+                        outbox.Add(Push<S2CProtocol.push_prop_change>(new S.push_prop_change.request { action = 1, items = new List<S.prop> { new S.prop { id = id, quantity = n } } }));
+                    }
+                    else r.error_code = BadRequest;
+                    break;
+                }
                 case P.req_pass_level_gift.Tag: {
                     var q = (C.req_pass_level_gift.request)req;
                     C.user_info_level held = a.Levels.Find(x => x.normal_level == q.level);
                     if (held == null) ((C.req_pass_level_gift.response)rsp).error_code = BadRequest;
                     else held.state = q.state;
+                    break;
+                }
+                case P.req_ever_mode_info.Tag: {
+                    var r = (C.req_ever_mode_info.response)rsp;
+                    EndlessToday(a);
+                    r.score = a.EndlessScore; r.daily_bubble_count = seed.EverMode.DailyBubbles; r.use_bubble_count = a.EndlessUsed;
+                    break;
+                }
+                case P.req_bubble_fire.Tag: {
+                    var r = (C.req_bubble_fire.response)rsp;
+                    EndlessToday(a);
+                    if (a.EndlessUsed >= seed.EverMode.DailyBubbles) r.error_code = NotEnough;
+                    else a.EndlessUsed++;
+                    r.daily_bubble_count = seed.EverMode.DailyBubbles; r.use_bubble_count = a.EndlessUsed;
+                    break;
+                }
+                case P.req_score_change.Tag: {
+                    var q = (C.req_score_change.request)req; var r = (C.req_score_change.response)rsp;
+                    if (q.type < 1 || q.type > 4 || q.score < 0) r.error_code = BadRequest;
+                    else a.EndlessScore += q.score;
+                    // Reaching the draw score opens a box, which costs that score.
+                    long cost = seed.EverMode.DrawScore;
+                    if (cost > 0 && a.EndlessScore >= cost)
+                    {
+                        a.EndlessScore -= cost;
+                        List<S.prop> rewards = Grant(a, seed.EverMode.DrawRewards).ConvertAll(p => new S.prop { id = p.id, quantity = p.quantity });
+                        outbox.Add(Push<S2CProtocol.send_ever_mode_score_draw>(new S.send_ever_mode_score_draw.request { cost_score = cost, score = a.EndlessScore, rewards = rewards }));
+                    }
+                    r.score = a.EndlessScore;
+                    break;
+                }
+                case P.req_use_bomb.Tag: {
+                    var q = (C.req_use_bomb.request)req; var r = (C.req_use_bomb.response)rsp;
+                    EverMode.Bomb bomb = seed.EverMode.Bombs.Find(b => b.Id == q.id);
+                    if (bomb == null) r.error_code = BadRequest;
+                    else if (a.Energy < bomb.Cost) r.error_code = NotEnough;
+                    else { r.add_energy = Draw(bomb.GiveBack, bomb.Weights); a.Energy += r.add_energy - bomb.Cost; }
+                    r.energy = a.Energy;
                     break;
                 }
             }
@@ -261,9 +383,8 @@ namespace GameServer
                     List<C.prop> items = new List<C.prop>();
                     for (long i = 0; i < (long)order["count"]; i++) items.AddRange(g.rewards.ConvertAll(p => new C.prop { id = p.id, quantity = p.quantity }));
                     Grant(a, items);
-                    byte[] notice = Push<S2CProtocol.purchase_notify>(new S.purchase_notify.request {
+                    Push<S2CProtocol.purchase_notify>(a.OpenId, new S.purchase_notify.request {
                         items = items.ConvertAll(p => new S.prop { id = p.id, quantity = p.quantity }), total_gold = a.Gold.ToString(), total_diamond = a.Crystal });
-                    lock (conns) foreach (Conn c in conns) if (c.Account == a) Send(c, notice);
                 }
         }
 
@@ -288,7 +409,7 @@ namespace GameServer
             List<C.prop> drawn = new List<C.prop>();
             for (long i = 0; i < count; i++)
             {
-                int roll = Random.Shared.Next(total);
+                int roll = Dice.Next(total);
                 Turntable cell = wheel.Find(t => (roll -= t.weight) < 0);
                 drawn.Add(new C.prop { id = cell.item_id, quantity = cell.quantity });
             }
@@ -333,6 +454,23 @@ namespace GameServer
             return given;
         }
 
+        // What the friends' done invite tasks earn in all.
+        private static long InviteEarned(Account a)
+        {
+            long n = 0;
+            foreach (C.popularize_item f in a.Invites)
+                for (int i = 0; i < f.task_state.Count && i < a.InviteTasks.Count; i++) if (f.task_state[i] == 1) n += a.InviteTasks[i].award.quantity;
+            return n;
+        }
+
+        // A row of one of the game's config tables, which the server shares with the client (Assets/Resources/Json).
+        private static JToken Config(string table, long id)
+        {
+            JObject t = JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Resources", "Json", table + ".txt")));
+            foreach (JToken row in t["info"]) if ((long)row["Id"] == id) return row;
+            return null;
+        }
+
         private static List<C.prop> TakeMail(Account a, S.mail m)
         {
             m.state = 2;
@@ -344,6 +482,24 @@ namespace GameServer
             string no = "ORD" + a.AccountId + "-" + (a.Orders.Count + 1);
             a.Orders[no] = new JObject { ["out_trade_no"] = no, ["subject"] = subject, ["price"] = price, ["goods_id"] = goodsId, ["count"] = count }.ToString(Formatting.None);
             return no;
+        }
+
+        // The free endless bubbles are counted per day.
+        private static void EndlessToday(Account a)
+        {
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            if (a.EndlessDay != today) { a.EndlessDay = today; a.EndlessUsed = 0; }
+        }
+
+        // One of the values, each as likely as its weight.
+        private static long Draw(long[] values, long[] weights)
+        {
+            long total = 0;
+            foreach (long w in weights) total += w;
+            long roll = (long)(Dice.NextDouble() * total);
+            for (int i = 0; i < values.Length; i++)
+                if ((roll -= weights[i]) < 0) return values[i];
+            return 0;
         }
 
         private static bool Add(List<string> list, string s)
