@@ -518,6 +518,7 @@ public class LuckySpinPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 
     void SetNextTimeImage()
     {
+        StartCoroutine(CoStartTimer());
         rewardRoot.SetActive(false);
         claimBtn.SetActive(false);
         againText.SetActive(true);

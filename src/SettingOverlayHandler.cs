@@ -610,6 +610,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         // open.
         StopCoroutine("CoStartTimer");
         Director.isOpenSpin = true;
+        Scene.ShowPopup("LuckySpinPopup", "SettingOverlay", a => SetLuckySpin());
     }
 
     private void OnClickDataSet()
