@@ -878,6 +878,7 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
             {
                 data.Add("ok", false);
             }
+            Scene.ShowPopup("DailyChallengePopup", data, a => SetDailyChallenge());
         }
     }
 

@@ -241,6 +241,8 @@ public class LevelSceneHandler : MonoBehaviour, IGameScene, IHandlerBase
     /// </summary>
     public void ShowDailyChallengePopup()
     {
+        var parms = new Dictionary<string, object> { { "onlyClose", false }, { "ok", Director.ClearLastLevel() } };
+        Scene.QueuePopup("DailyChallengePopup", parms, a => Scene.SendMessage<SettingOverlayHandler>("SetDailyChallengeIcon", null, SendMessageOptions.DontRequireReceiver));
     }
 
     public void OnLeaveScene()

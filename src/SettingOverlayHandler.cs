@@ -655,8 +655,8 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         var parms = new Dictionary<string, object>();
         parms.Add("onlyClose", false);
         var playResult = Director.ClearLastLevel();
-        // This result is only stored in parms here.
         parms.Add("ok", playResult);
+        Scene.ShowPopup("DailyChallengePopup", parms, a => SetDailyChallengeIcon());
     }
 
     private void OnChangedItem(InventoryItem item, int count)
