@@ -47,6 +47,7 @@ namespace PriveLio.Promotion
 			this.placementID = new string[]{"none"};
             this.networkInConfig = network;
             this.admanagerCallback = new AdManagerCallbackListener();
+            Initialize();
         }
 
         /// <summary>
@@ -60,6 +61,23 @@ namespace PriveLio.Promotion
 			this.placementID = pID;
             this.networkInConfig = network;
             this.admanagerCallback = new AdManagerCallbackListener();
+            Initialize();
+        }
+
+        /// <summary>
+        /// Creates the ad object and subscribes its handlers; the video may then load.
+        /// </summary>
+        public override void Initialize()
+        {
+            admob = new RewardBasedVideoAd();
+            admob.OnAdLoaded += this.OnAdLoaded;
+            admob.OnAdFailedToLoad += this.OnAdFailedToLoad;
+            admob.OnAdOpening += this.OnAdOpening;
+            admob.OnAdClosed += this.OnAdClosed;
+            admob.OnAdLeavingApplication += this.OnAdLeavingApplication;
+            admob.OnAdRewarded += this.OnAdRewarded;
+            admob.OnAdCompleted += this.OnRewardedVideoCompleted;
+            status = Status.Init;
         }
 
         /// <summary>

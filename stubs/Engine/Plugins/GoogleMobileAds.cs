@@ -1,4 +1,5 @@
-// Stand-in for the Google Mobile Ads Unity plug-in: no ad ever fills; a load answers OnAdFailedToLoad on the next frame.
+// Stand-in for the Google Mobile Ads Unity plug-in: a rewarded video loads and, shown, opens, rewards and closes; no
+// interstitial or banner ever fills (a load answers OnAdFailedToLoad on the next frame).
 using System;
 using System.Collections.Generic;
 
@@ -39,9 +40,10 @@ namespace GoogleMobileAds.Api
 	{
 	}
 
+	// A plain rewarded video service: a load fills on the next frame; a loaded video, shown, opens, plays to its end,
+	// rewards the viewer and closes on the next frame, and must then be loaded again.
 	public class RewardBasedVideoAd
 	{
-		// Only OnAdFailedToLoad is ever raised: nothing loads, so nothing opens, rewards or closes.
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<EventArgs> OnAdOpening;
@@ -49,24 +51,34 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
 		public event EventHandler<EventArgs> OnAdCompleted;
 		public event EventHandler<Reward> OnAdRewarded;
+		bool loaded;
 
 		public bool IsLoaded()
 		{
-			return false;
+			return loaded;
 		}
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
 			UnityEngine.PlayerLoop.Post(() =>
 			{
-				EventHandler<AdFailedToLoadEventArgs> handler = OnAdFailedToLoad;
-				if (handler != null)
-					handler(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+				loaded = true;
+				OnAdLoaded?.Invoke(this, EventArgs.Empty);
 			});
 		}
 
 		public void Show()
 		{
+			if (!loaded)
+				return;
+			loaded = false;
+			UnityEngine.PlayerLoop.Post(() =>
+			{
+				OnAdOpening?.Invoke(this, EventArgs.Empty);
+				OnAdCompleted?.Invoke(this, EventArgs.Empty);
+				OnAdRewarded?.Invoke(this, new Reward());
+				OnAdClosed?.Invoke(this, EventArgs.Empty);
+			});
 		}
 
 		public string MediationAdapterClassName()
@@ -86,7 +98,7 @@ namespace GoogleMobileAds.Api
 		public static readonly AdSize SmartBanner = new AdSize();
 	}
 
-	// Like the rewarded video: no interstitial ever fills, so only OnAdFailedToLoad is raised.
+	// No interstitial ever fills, so only OnAdFailedToLoad is raised.
 	public class InterstitialAd
 	{
 		public event EventHandler<EventArgs> OnAdLoaded;
