@@ -120,24 +120,46 @@ public class tk2dButton : MonoBehaviour
     public event ButtonHandlerDelegate ButtonDownEvent, ButtonUpEvent;
 }
 
-// A vertical scroll area: Value (0..1) places contentContainer between top and bottom.
+// A vertical scroll area: Value (0..1) places contentContainer between top and bottom. A change of Value sends
+// SendMessageOnScrollMethodName to SendMessageTarget. A drag (the mouse held and moved) scrolls it with the finger:
+// a finger moving down by a world unit pulls the content down, showing a unit more of what lies above.
 public class tk2dUIScrollableArea : MonoBehaviour
 {
     public GameObject contentContainer;
     public float ContentLength, VisibleAreaLength;
-    float value;
+    public GameObject SendMessageTarget;
+    public string SendMessageOnScrollMethodName = "";
+    float value, dragY;
+    bool dragging;
 
     public float Value
     {
         get { return value; }
         set
         {
-            this.value = Mathf.Clamp01(value);
-            if (contentContainer == null) return;
-            var p = contentContainer.transform.localPosition;
-            p.y = this.value * Mathf.Max(0f, ContentLength - VisibleAreaLength);
-            contentContainer.transform.localPosition = p;
+            float clamped = Mathf.Clamp01(value);
+            bool changed = clamped != this.value;
+            this.value = clamped;
+            if (contentContainer != null)
+            {
+                var p = contentContainer.transform.localPosition;
+                p.y = this.value * Mathf.Max(0f, ContentLength - VisibleAreaLength);
+                contentContainer.transform.localPosition = p;
+            }
+            if (changed && SendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnScrollMethodName))
+                SendMessageTarget.SendMessage(SendMessageOnScrollMethodName, this);
         }
+    }
+
+    void Update()
+    {
+        Camera cam = Camera.main;
+        if (cam == null || !Input.GetMouseButton(0)) { dragging = false; return; }
+        float y = cam.ScreenToWorldPoint(Input.mousePosition).y;
+        float range = ContentLength - VisibleAreaLength;
+        if (dragging && range > 0f && y != dragY) Value -= (y - dragY) / range;
+        dragY = y;
+        dragging = true;
     }
 
     // Content length is the span of the active items' local heights in the container.
