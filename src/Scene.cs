@@ -12,7 +12,7 @@ using UnityEngine;
 // An overlay is found or made like a scene, from "Overlays/<name>", under the root "5.Overlay".
 // Handlers get DoDataExchange, then OnEnterScene / OnEnterPopup / OnEnterUIOveray(param). A popup gets the message
 // OnDidEnterPopup after its show animation (an IAnimationHandler on it), OnLeavePopup when its closing starts, and the
-// opener's callback gets the close result after the hide animation.
+// opener's callback gets the close result after the hide animation. The back key sends OnEscape to the top popup.
 public static class Scene
 {
     const string SceneRoot = "3.GameScene", PopupRoot = "4.Popup", OverlayRoot = "5.Overlay";
@@ -41,6 +41,7 @@ public static class Scene
     static Scene()
     {
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (loaded, mode) => OnUnitySceneLoaded();
+        TaskManager.StartCoroutine(CoBackKey());
     }
 
     public static Camera SceneCamera { get { return CameraOf(currentScene); } }
@@ -202,6 +203,17 @@ public static class Scene
         foreach (Renderer r in go.GetComponentsInChildren<Renderer>())
             bound.Encapsulate(r.bounds);
         return bound;
+    }
+
+    // The back key goes to the top popup's OnEscape.
+    static IEnumerator CoBackKey()
+    {
+        while (true)
+        {
+            if (Input.GetKeyDown(KeyCode.Escape) && popups.Count > 0)
+                popups[popups.Count - 1].go.SendMessage("OnEscape", SendMessageOptions.DontRequireReceiver);
+            yield return null;
+        }
     }
 
     static IEnumerator CoChangeScenes(int gen)
