@@ -211,8 +211,8 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
             }
             else
             {
-                // On the gift-box level itself the popup also starts out not closeable.
-                if(level.levelNumber + 1 == Common.REPEAT_REWARD_LEVEL)
+                // On the gift-box level's first clear the popup also starts out not closeable.
+                if(isFirstClear && level.levelNumber + 1 == Common.REPEAT_REWARD_LEVEL)
                 {
                     isCloseable = false;
                 }

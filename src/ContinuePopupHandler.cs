@@ -107,7 +107,7 @@ public class ContinuePopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
         // tap again.
         if (Singleton<PlayerModel>.Instance.Gold >= itemPrice)
         {
-            Singleton<PlayerModel>.Instance.req_report_gold(itemPrice);
+            Singleton<PlayerModel>.Instance.req_report_gold(itemPrice, true);
             Wallet.Use("coin", itemPrice);
             Scene.ClosePopup("ContinuePopup", CONTINUEPOPUP_RESULT.ADDFIVEMOVE);
         }
