@@ -184,6 +184,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
 
     private void SetDailyChallengeIcon()
     {
+        challenge.SetActive(true);
         aniChallenge.StopAnimation();
         // DayOfWeek runs from 0 (Sunday) to 6, so CHALLENGE_ICON_SPRITE and CHALLENGE_TARGET need
         // at least seven entries each.

@@ -131,6 +131,7 @@ namespace Tests
                 Map(host);
                 int day = (int)DateTime.Today.DayOfWeek;
                 Assert.Equal(DateTime.Today.ToString("yyyy/MM/dd"), PlayerPrefs.GetString("CHALLENGE_DAY"));
+                Assert.True(Active("SettingOverlay/left/challenge"));
                 Assert.Equal("0/" + Common.CHALLENGE_TARGET[day], Text("SettingOverlay/left/challenge/text"));
                 // A new day found when the app comes back: the map shows the new challenge; Play opens the next level.
                 PlayerPrefs.SetString("CHALLENGE_DAY", "");
