@@ -1,7 +1,8 @@
 // The start of the game, doing what the Unity player does: a data folder, scene 0, frames about 30 a second of wall
 // time, the game's log on the console, and the user's input from the console, one command a line (see Help).
 // Nothing of the game is made here. Run from the repository root: dotnet run --project example
-// Settings: BUBBLE_DATA (persistentDataPath, default .run/persistent), BUBBLE_PORT (the local server's port, default 8889).
+// Settings: BUBBLE_DATA (persistentDataPath, default .run/persistent), BUBBLE_PORT (the local server's port, default 8889),
+// BUBBLE_USER (the user the phone's sign-in answers, default qa1).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -26,6 +27,7 @@ static class Program
     {
         Assembly.Load("Game"); // the scene and prefab layouts name the game's components
         Application.persistentDataPath = Environment.GetEnvironmentVariable("BUBBLE_DATA") ?? Path.GetFullPath(Path.Combine(".run", "persistent"));
+        Phone.UserId = Environment.GetEnvironmentVariable("BUBBLE_USER") ?? Phone.UserId;
         // The game server is a setting of the login panel (PlayerPrefs); it always points at the local stand-in server.
         PlayerPrefs.SetString("bubble_ip", "127.0.0.1");
         PlayerPrefs.SetString("bubble_post", Environment.GetEnvironmentVariable("BUBBLE_PORT") ?? "8889");
