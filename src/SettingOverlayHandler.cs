@@ -184,6 +184,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
 
     private void SetDailyChallengeIcon()
     {
+        challenge.SetActive(true);
         aniChallenge.StopAnimation();
         // DayOfWeek runs from 0 (Sunday) to 6, so CHALLENGE_ICON_SPRITE and CHALLENGE_TARGET need
         // at least seven entries each.
@@ -610,6 +611,7 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         // open.
         StopCoroutine("CoStartTimer");
         Director.isOpenSpin = true;
+        Scene.ShowPopup("LuckySpinPopup", "SettingOverlay", a => SetLuckySpin());
     }
 
     private void OnClickDataSet()
@@ -654,8 +656,8 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
         var parms = new Dictionary<string, object>();
         parms.Add("onlyClose", false);
         var playResult = Director.ClearLastLevel();
-        // This result is only stored in parms here.
         parms.Add("ok", playResult);
+        Scene.ShowPopup("DailyChallengePopup", parms, a => SetDailyChallengeIcon());
     }
 
     private void OnChangedItem(InventoryItem item, int count)
