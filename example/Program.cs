@@ -72,10 +72,11 @@ static class Program
             case "panels": break;
             case "look":
                 GameObject seen = Find(rest.Trim('"'));
-                foreach (Component c in seen.GetComponentsInChildren<Component>())
+                // As the editor's hierarchy shows them: hidden objects too, marked.
+                foreach (Component c in seen.GetComponentsInChildren<Component>(true))
                 {
                     string shown = c is Text t ? t.text : c is TMPro.TMP_Text tmp ? tmp.text : c is tk2dTextMesh mesh ? mesh.text : null;
-                    if (!string.IsNullOrEmpty(shown)) Console.WriteLine("  " + c.transform.parent.name + "/" + c.name + ": " + shown);
+                    if (!string.IsNullOrEmpty(shown)) Console.WriteLine("  " + c.transform.parent.name + "/" + c.name + ": " + shown + (c.gameObject.activeInHierarchy ? "" : " (hidden)"));
                 }
                 break;
             case "wait": Wait(Num(w[1])); break;
