@@ -356,7 +356,7 @@ namespace GameServer
                     EverMode.Bomb bomb = seed.EverMode.Bombs.Find(b => b.Id == q.id);
                     if (bomb == null) r.error_code = BadRequest;
                     else if (a.Energy < bomb.Cost) r.error_code = NotEnough;
-                    else { r.add_energy = Draw(bomb.GiveBack, bomb.Weights); a.Energy += r.add_energy - bomb.Cost; }
+                    else { r.add_energy = bomb.GiveBack[Pick(bomb.Weights)]; a.Energy += r.add_energy - bomb.Cost; }
                     r.energy = a.Energy;
                     break;
                 }
@@ -403,14 +403,12 @@ namespace GameServer
         private static List<C.prop> Draw(long count)
         {
             if (wheel == null)
-                wheel = JObject.Parse(File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "Json", "Turntable.txt")))["info"].ToObject<List<Turntable>>();
-            int total = 0;
-            foreach (Turntable t in wheel) total += t.weight;
+                wheel = Table("Turntable").ToObject<List<Turntable>>();
+            long[] weights = wheel.ConvertAll(t => (long)t.weight).ToArray();
             List<C.prop> drawn = new List<C.prop>();
             for (long i = 0; i < count; i++)
             {
-                int roll = Dice.Next(total);
-                Turntable cell = wheel.Find(t => (roll -= t.weight) < 0);
+                Turntable cell = wheel[Pick(weights)];
                 drawn.Add(new C.prop { id = cell.item_id, quantity = cell.quantity });
             }
             return drawn;
@@ -466,9 +464,14 @@ namespace GameServer
         // A row of one of the game's config tables, which the server shares with the client (Assets/Resources/Json).
         private static JToken Config(string table, long id)
         {
-            JObject t = JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Resources", "Json", table + ".txt")));
-            foreach (JToken row in t["info"]) if ((long)row["Id"] == id) return row;
+            foreach (JToken row in Table(table)) if ((long)row["Id"] == id) return row;
             return null;
+        }
+
+        // The rows ("info") of one of those tables.
+        private static JToken Table(string table)
+        {
+            return JObject.Parse(File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Resources", "Json", table + ".txt")))["info"];
         }
 
         private static List<C.prop> TakeMail(Account a, S.mail m)
@@ -491,15 +494,15 @@ namespace GameServer
             if (a.EndlessDay != today) { a.EndlessDay = today; a.EndlessUsed = 0; }
         }
 
-        // One of the values, each as likely as its weight.
-        private static long Draw(long[] values, long[] weights)
+        // An index drawn with each as likely as its weight.
+        private static int Pick(long[] weights)
         {
             long total = 0;
             foreach (long w in weights) total += w;
             long roll = (long)(Dice.NextDouble() * total);
-            for (int i = 0; i < values.Length; i++)
-                if ((roll -= weights[i]) < 0) return values[i];
-            return 0;
+            for (int i = 0; i < weights.Length; i++)
+                if ((roll -= weights[i]) < 0) return i;
+            return weights.Length - 1;
         }
 
         private static bool Add(List<string> list, string s)
