@@ -77,7 +77,7 @@ public class BubbleGrid : MonoBehaviour
 		tempGrid = new BubbleHandler[width, height];
 		for(int i = 0 ; i < width; i++)
 		{
-			for(int j = 0 ; j < height; j++)
+			for(int j = 0 ; j < height - 50; j++)
 			{
 				tempGrid[i,j] = gridCover[i,j];
 			}
@@ -94,7 +94,7 @@ public class BubbleGrid : MonoBehaviour
 		tempGrid = new BubbleHandler[width, height];
 		for(int i = 0 ; i < width; i++)
 		{
-			for(int j = 0 ; j < height; j++)
+			for(int j = 0 ; j < height - 50; j++)
 			{
 				tempGrid[i,j] = gridCreator[i,j];
 			}
@@ -1045,14 +1045,14 @@ public class BubbleGrid : MonoBehaviour
 
 	public void Set(Point point, BubbleHandler bubble)
 	{
+		// This grows the grid by 50 rows only once, so it assumes point.y is less than height +
+		// 50.
+		if(point.y >= height) ExtendGrid();
+
 		// A type 21 bubble overwritten here is kept aside. SetRemainGhost later puts it back if
 		// its cell is free, or returns it to the pool if it is not.
 		if(grid[point.x, point.y] != null && grid[point.x, point.y].bubbleInfo.t == 21) 
 			remainGhostBubble = grid[point.x, point.y];
-
-		// This grows the grid by 50 rows only once, so it assumes point.y is less than height +
-		// 50.
-		if(point.y >= height) ExtendGrid();
 
 		bubble.transform.parent = this.transform;
 		Vector3 position = Coordinate.PuzzleToWorld(point);
