@@ -530,6 +530,10 @@ public class ClearPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
         {
             ShowStarBoxTutorial2();
         }
+        else if (progressPercent != 100.0f)
+        {
+            isCloseable = true;
+        }
 	}
 
     /// <summary>
