@@ -221,11 +221,11 @@ public class DailyChallengePopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
     }
 
     /// <summary>
-    /// Index of the last level cleared in an unbroken run from the start, or 0 if none is.
+    /// Index of the last level cleared in an unbroken run from the start, or -1 if none is.
     /// </summary>
     private int GetMaxClearLevel(int pack)
     {
-        var result = 0;
+        var result = -1;
         for (var num = 0; num < DataContainer<Data.Root>.Data.packages[pack].levels.Length; num++)
         {
             if (!DataContainer<Data.Root>.Data.packages[pack].levels[num].record.isClear) break;
