@@ -11,6 +11,7 @@ public class DropAnimationHandler : BMRecycler
         drop.SetActive(false);
         drop.SetActive(true);
         // Returned to the pool after one second.
+        CancelInvoke("Destroy");
         Invoke("Destroy", 1f);
     }
 

@@ -145,7 +145,7 @@ namespace UnityEngine
         public void Invoke(string method, float time) => InvokeRepeating(method, time, -1);
         public void InvokeRepeating(string method, float time, float repeat)
         {
-            var timer = new PlayerLoop.Timer { at = Time.time + time, owner = this };
+            var timer = new PlayerLoop.Timer { at = Time.time + time, owner = this, method = method };
             timer.action = () =>
             {
                 if (this == null) return;
@@ -155,6 +155,7 @@ namespace UnityEngine
             PlayerLoop.timers.Add(timer);
         }
         public void CancelInvoke() => PlayerLoop.timers.RemoveAll(t => t.owner == this);
+        public void CancelInvoke(string method) => PlayerLoop.timers.RemoveAll(t => t.owner == this && t.method == method);
     }
 
     // Finds Unity messages (Awake, Start, Update, ...) on the most derived class first, whatever their access.

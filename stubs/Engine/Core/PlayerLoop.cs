@@ -68,7 +68,7 @@ namespace UnityEngine
 
     public static class PlayerLoop
     {
-        internal class Timer { public float at; public Action action; public MonoBehaviour owner; }
+        internal class Timer { public float at; public Action action; public MonoBehaviour owner; public string method; }
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<Timer> timers = new List<Timer>();
