@@ -185,6 +185,9 @@ public class EditSceneHandler : MonoBehaviour, IGameScene, IHandlerBase {
     /// level is the one reloaded.
     /// </summary>
     private void OnDeleteLevel() {
+        if (conditions.levelNumber <= 0) {
+            return;
+        }
         DeleteLevel();
 
         LoadFile(conditions.levelNumber);
