@@ -118,7 +118,7 @@ public class GameSwitchMgr : MonoBehaviour
     // 判断是否可用
     bool CheckSwitchEnable(JToken jt, string channelId, int id)
     {
-        bool bOpen = false;
+        bool bOpen = true;
         string strchannelId = jt["channel_id"].ToString();
 
         if (strchannelId == "0")

@@ -221,7 +221,8 @@ namespace Tests
             }
         }
 
-        // The switches come from the server's web part; the seed switches the crystal figure off for the game's channel.
+        // The switches come from the server's web part; the seed switches the crystal figure off for the game's channel,
+        // and the investment off for another channel only.
         [Fact] public void FeatureSwitchesAndStats() => Isolated.Run(typeof(HallTests), nameof(SwitchScenario));
         public static void SwitchScenario()
         {
