@@ -299,6 +299,7 @@ public class LoginPanelHandle : BaseUI
             return;
         }
         Singleton<PlayerModel>.Instance.isLoading = true;
+        totaltime = 0;
         Mask.SetActive(true);
         NB = GameManager._Instance.NativeBridge;
         SetPlayerPrefs();
@@ -323,6 +324,7 @@ public class LoginPanelHandle : BaseUI
             return;
         }
         Singleton<PlayerModel>.Instance.isLoading = true;
+        totaltime = 0;
         Mask.SetActive(true);
 
         NB = GameManager._Instance.NativeBridge;

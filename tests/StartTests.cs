@@ -63,7 +63,12 @@ namespace Tests
         {
             using (var host = new GameHost())
             {
-                host.LogIn();
+                // Six seconds on the panel first: the mask stays while the login runs.
+                host.Frames(6 * 30);
+                host.Press("LoginPanel/loginBtn");
+                Assert.True(GameHost.Open<LoginPanelHandle>().Mask.activeSelf);
+                Assert.True(host.Until(() => GameHost.Open<HallPanelHandler>() != null), "the hall did not open");
+                host.Frames(2);
                 Assert.Equal("Main", Scene());
                 GameServer.Account qa1 = host.Server.Accounts["qa1"];
                 Assert.Equal(qa1.Nickname, host.Text("HallPanel/Personal/name"));
