@@ -26,14 +26,14 @@ public class PDictionary : Dictionary<string, object>
         long val = 0;
         // Values are parsed from ToString, so numeric strings and boxed numbers both work. A
         // missing or unparsable value gives 0.
-        if (ContainsKey(s)) { long.TryParse(this[s].ToString(), out val); }
+        if (ContainsKey(s) && this[s] != null) { long.TryParse(this[s].ToString(), out val); }
         return val;
     }
 
     protected float GetFloat(string s)
     {
         float val = 0;
-        if (ContainsKey(s)) { float.TryParse(this[s].ToString(), out val); }
+        if (ContainsKey(s) && this[s] != null) { float.TryParse(this[s].ToString(), out val); }
         return val;
     }
 
@@ -41,21 +41,21 @@ public class PDictionary : Dictionary<string, object>
     {
         bool val = false;
         // Only "true" or "false" in any case parse. "1" gives false.
-        if (ContainsKey(s)) { bool.TryParse(this[s].ToString(), out val); }
+        if (ContainsKey(s) && this[s] != null) { bool.TryParse(this[s].ToString(), out val); }
         return val;
     }
 
     protected int GetInt(string s)
     {
         int val = 0;
-        if (ContainsKey(s)) { int.TryParse(this[s].ToString(), out val); }
+        if (ContainsKey(s) && this[s] != null) { int.TryParse(this[s].ToString(), out val); }
         return val;
     }
 
     protected string GetString(string s)
     {
         // A missing key gives an empty string, not null.
-        if (!ContainsKey(s)) { return string.Empty; }
+        if (!ContainsKey(s) || this[s] == null) { return string.Empty; }
         return this[s].ToString();
     }
 
