@@ -108,12 +108,12 @@ public class PlayerModel : Singleton<PlayerModel>
     }
 
     /// <summary>
-    /// The getter returns itself and recurses until the stack overflows; prop data is held in
-    /// player.props instead.
+    /// The getter returns the prop data held in
+    /// player.props.
     /// </summary>
-    public Dictionary<int, S2CSprotoType.prop> Props
+    public Dictionary<long, S2CSprotoType.prop> Props
     {
-        get { return Props; }
+        get { return player.props; }
     }
 
     public S2CSprotoType.prop Prop(int id)
