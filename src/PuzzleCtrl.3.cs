@@ -218,7 +218,12 @@ public partial class PuzzleCtrl : MonoBehaviour
             }
             
             if(creatorBubble != null)
-                unlinkBubbles[noLinkBubbles[a]].Add(creatorBubble);
+            {
+                if(unlinkBubbles.ContainsKey(noLinkBubbles[a]))
+                    unlinkBubbles[noLinkBubbles[a]].Add(creatorBubble);
+                else
+                    BMPool.Abandon(creatorBubble.gameObject);
+            }
 
             // The cover and creator were read above, before these calls clear the cell. Reversing
             // the order would lose them.
