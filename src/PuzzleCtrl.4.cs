@@ -28,6 +28,7 @@ public partial class PuzzleCtrl : MonoBehaviour
 		// Ring n plays its effect n * 0.1 seconds after the start, so ring 3 waits 0.3 seconds;
 		// the start bubble waits none.
 		bubble.effectTime = 0;
+		stepCount++;
 		// A start bubble that is not a color type returns only ring 0 and never spreads.
 		if (!IsColorType (bubble.bubbleInfo.t)) {
 			return matchedBubbles;
@@ -694,9 +695,9 @@ public partial class PuzzleCtrl : MonoBehaviour
 
 	private bool AnimatorIsPlaying(Animator animator)
 	{
-		// Returns true while normalizedTime is below the clip length in seconds; the check is only
+		// Returns true while normalizedTime is below 1, the end of the first loop; the check is only
 		// on layer 0.
-		return animator.GetCurrentAnimatorStateInfo(0).length > animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+		return 1f > animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
 	}
 
 	private Vector3 GetComboPosition(List<Vector3> positions)
