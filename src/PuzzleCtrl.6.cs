@@ -307,6 +307,7 @@ public partial class PuzzleCtrl : MonoBehaviour
         Vector3 _direction = Vector3.Normalize(shooterDirection);
         _direction *= 0.6666667f;
         List<Point> checkPoint = new List<Point>();
+        List<int> pathIndex = new List<int>();
 
         // The default is BOTTOM with the shooter's own position, which Rotate uses when the shot
         // hits a bubble before any wall.
@@ -401,6 +402,7 @@ public partial class PuzzleCtrl : MonoBehaviour
                 destPoint.x = Coordinate.gridWidth - 2;
             }
             checkPoint.Add(destPoint);
+            pathIndex.Add(movePaths.Count - 1);
         }
 
 
@@ -412,10 +414,11 @@ public partial class PuzzleCtrl : MonoBehaviour
                 if (grid.Get(checkPoint[i]) == null || grid.Get(checkPoint[i]).bubbleInfo.t == 21)
                 {
                     parkingStateInfo.destPoint = checkPoint[i];
+                    movePaths.RemoveRange(pathIndex[i] + 1, movePaths.Count - pathIndex[i] - 1);
                     break;
                 }
             }
-            movePaths.RemoveAt(i);
+            movePaths.RemoveRange(pathIndex[i], movePaths.Count - pathIndex[i]);
         }
 
         parkingStateInfo.destPosition = grid.transform.position + Coordinate.PuzzleToWorld(parkingStateInfo.destPoint) + _direction * Coordinate.sizeY * 0.5f;
