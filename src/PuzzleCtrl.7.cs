@@ -470,9 +470,9 @@ public partial class PuzzleCtrl : MonoBehaviour
         }
         if (cover != null)
         {
-            // The cover and creator reuse the handler's colour, so these branches expect a bubble
-            // at the same cell.
-            StartCoroutine(cover.CoAnimationMatch(BubbleType.Normal, 0f, 0, false, handler.bubbleInfo.c % 10, delegate (BubbleHandler h, int _score)
+            // The cover and creator reuse the handler's colour when a bubble is at the same cell,
+            // and otherwise use their own.
+            StartCoroutine(cover.CoAnimationMatch(BubbleType.Normal, 0f, 0, false, (handler != null ? handler.bubbleInfo.c : cover.bubbleInfo.c) % 10, delegate (BubbleHandler h, int _score)
             {
                 if (h != null)
                 {
@@ -482,7 +482,7 @@ public partial class PuzzleCtrl : MonoBehaviour
         }
         if (creator != null)
         {
-            StartCoroutine(creator.CoAnimationMatch(BubbleType.Normal, 0f, 0, false, handler.bubbleInfo.c % 10, delegate (BubbleHandler h, int _score)
+            StartCoroutine(creator.CoAnimationMatch(BubbleType.Normal, 0f, 0, false, (handler != null ? handler.bubbleInfo.c : creator.bubbleInfo.c) % 10, delegate (BubbleHandler h, int _score)
             {
                 if (h != null)
                 {
