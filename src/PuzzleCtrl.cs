@@ -357,7 +357,7 @@ public partial class PuzzleCtrl : MonoBehaviour {
 			}
 		}
 		// The Contains check keeps a bubble already queued from being scored twice in popScore.
-		for (int i = 0; i < matchbubble.Count; i++) {
+		for (int i = 0; matchbubble != null && i < matchbubble.Count; i++) {
 			if (!scoreInfo.matchBubbles.Contains(matchbubble[i])) {
 				scoreInfo.matchBubbles.Add(matchbubble[i]);
 				scoreInfo.popScore += matchbubble[i].GetPopScore();
@@ -369,7 +369,7 @@ public partial class PuzzleCtrl : MonoBehaviour {
 			matchPump.matchCount = matchbubble.Count;
 			StartCoroutine(CoMatch(matchbubble, 0, 0, new List<BubbleHandler>(),true));
 		} else {
-			Debug.Log(string.Format("可消除的泡泡数量{0}", matchbubble.Count));
+			Debug.Log(string.Format("可消除的泡泡数量{0}", 0));
 		}
 		
 		UIManager.Instance.OpenUI(EnumUIType.ShowEnergyAwardPanel,energy_endless);
