@@ -72,7 +72,7 @@ public class RemoteConfigDataModel : MonoBehaviour
         FirebaseRemoteConfig.FetchAsync();
         // FetchComplete runs after the fetch whether it succeeded, faulted or was cancelled; the
         // outcome is read from LastFetchStatus, not the task.
-        return fetchTask.ContinueWith(FetchComplete);
+        return fetchTask.ContinueWith(FetchComplete, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     void FetchComplete(Task fetchTask)
@@ -181,7 +181,7 @@ public class RemoteConfigDataModel : MonoBehaviour
 
     /// <summary>
     /// Overwrites the level data file in persistent storage from the AndroidURL location;
-    /// OnDownloadComplete fires with false only when the task succeeds and the file exists, and
+    /// OnDownloadComplete fires with true only when the task succeeds and the file exists, and
     /// nothing is raised on failure.
     /// </summary>
     public void DownloadFileAsync()
@@ -205,7 +205,7 @@ public class RemoteConfigDataModel : MonoBehaviour
                                   if( System.IO.File.Exists( local_url) == true )
                                   {
                                       Debug.Log("Data Download Test Succeed");
-                                      Platform.SafeCallback(OnDownloadComplete, false);
+                                      Platform.SafeCallback(OnDownloadComplete, true);
                                   }
                               }
                           });
