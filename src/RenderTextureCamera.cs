@@ -81,6 +81,7 @@ public class RenderTextureCamera : MonoBehaviour
 		var tmex = new Texture2D( width, height, TextureFormat.ARGB32, useMipMap) ;
 		tmex.ReadPixels( new Rect(0, 0, width, height), 0, 0 ) ;
 		tmex.Apply() ;
+		Destroy( tmex ) ;
 
 		GetComponent<Camera>().cullingMask = cullingMaskBackup ;
 		RenderTexture.active = renderTargetBackup ;
