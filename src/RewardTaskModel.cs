@@ -255,7 +255,7 @@ public class RewardTaskModel : Singleton<RewardTaskModel>
         {
             if (x.id == 1)
             {
-                return -1;
+                return y.id == 1 ? 0 : -1;
             }
 
             if (y.id == 1)
@@ -266,15 +266,17 @@ public class RewardTaskModel : Singleton<RewardTaskModel>
             int sortX = SortByState(x.status);
             int sortY = SortByState(y.status);
 
-            // Equal ranks never return 0, so order among equal states is not stable.
+            // Equal ranks return 0; List.Sort does not keep their original order.
             if (sortX > sortY)
             {
                 return -1;
             }
-            else
+            else if (sortX < sortY)
             {
                 return 1;
             }
+
+            return 0;
         });
     }
 
