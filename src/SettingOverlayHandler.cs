@@ -729,34 +729,34 @@ public class SettingOverlayHandler : MonoBehaviour, IUIOverlay, IHandlerBase
             if(shakeSeq == null)
             {
                 shakeSeq = new Sequence(new SequenceParms().Loops(-1));
-                shakeSeq.Insert(0f, HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, 5)));
+                shakeSeq.Insert(0f, HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, 5)));
                 shakeSeq.Insert(0.2f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
                 shakeSeq.Insert(0.4f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, 5)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, 5)));
                 shakeSeq.Insert(0.6f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
                 shakeSeq.Insert(0.8f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, 0)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, 0)));
                 shakeSeq.Insert(1f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
                 shakeSeq.Insert(1.2f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, 0)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, 0)));
                 shakeSeq.Insert(1.4f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
                 shakeSeq.Insert(1.6f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, 0)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, 0)));
                 shakeSeq.Insert(1.8f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
-                shakeSeq.Insert(2f, HOTween.To(levelClearBoxIcon, 0.2f, "localRotation", Quaternion.Euler(0, 0, 0)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, -5)));
+                shakeSeq.Insert(2f, HOTween.To(levelClearBoxIcon.transform, 0.2f, "localRotation", Quaternion.Euler(0, 0, 0)));
                 shakeSeq.Insert(0f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localPosition", new Vector3(0f, 0.19f, 0f)));
-                shakeSeq.Insert(0.2f, HOTween.To(levelClearBoxIcon, 0.2f, "localPosition", new Vector3(0f, 0f, 0f)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localPosition", new Vector3(0f, 0.19f, 0f)));
+                shakeSeq.Insert(0.2f, HOTween.To(levelClearBoxIcon.transform, 0.2f, "localPosition", new Vector3(0f, 0f, 0f)));
                 shakeSeq.Insert(0.6f,
-                    HOTween.To(levelClearBoxIcon, 0.2f, "localPosition", new Vector3(0f, 0.19f, 0f)));
-                shakeSeq.Insert(0.8f, HOTween.To(levelClearBoxIcon, 0.2f, "localPosition", new Vector3(0f, 0f, 0f)));
-                shakeSeq.Insert(1f, HOTween.To(levelClearBoxIcon, 0.1f, "localPosition", new Vector3(0f, 0.09f, 0f)));
-                shakeSeq.Insert(1.1f, HOTween.To(levelClearBoxIcon, 0.1f, "localPosition", new Vector3(0f, 0.0f, 0f)));
+                    HOTween.To(levelClearBoxIcon.transform, 0.2f, "localPosition", new Vector3(0f, 0.19f, 0f)));
+                shakeSeq.Insert(0.8f, HOTween.To(levelClearBoxIcon.transform, 0.2f, "localPosition", new Vector3(0f, 0f, 0f)));
+                shakeSeq.Insert(1f, HOTween.To(levelClearBoxIcon.transform, 0.1f, "localPosition", new Vector3(0f, 0.09f, 0f)));
+                shakeSeq.Insert(1.1f, HOTween.To(levelClearBoxIcon.transform, 0.1f, "localPosition", new Vector3(0f, 0.0f, 0f)));
                 shakeSeq.Play();
             }
         }
