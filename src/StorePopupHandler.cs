@@ -193,6 +193,10 @@ public class StorePopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
                 removeads.transform.localPosition = next;
                 next.y -= storeItemY;
             }
+            else
+            {
+                removeads.SetActive(false);
+            }
             for (int i = 0; i < storeItems.Length; i++)
             {
                 storeItems[i].gameObject.SetActive(true);
