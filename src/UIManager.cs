@@ -251,7 +251,7 @@ public class UIManager : Singleton<UIManager>
 			canvas.overrideSorting = true;
 			Canvas[] canvasArr = baseUI.GetComponentsInChildren<Canvas>();
 			Renderer[] rendererArr = baseUI.GetComponentsInChildren<Renderer>();
-			// Each new panel goes one above the last recorded root order, starting from 3300.
+			// Each new panel goes one above the last recorded order, starting from 3300.
 			// Example: with nothing open the order is 3301, so a root canvas at 0 and a child
 			// canvas at 5 are both shifted by 3301, to 3301 and 3306.
 			int tempOrder = listSortOrder.Count > 0 ? listSortOrder[listSortOrder.Count - 1] : 3300;
@@ -268,8 +268,8 @@ public class UIManager : Singleton<UIManager>
 				rendererArr[i].sortingOrder += changeSortOrder;
 				tempOrder = tempOrder < rendererArr[i].sortingOrder ? rendererArr[i].sortingOrder : tempOrder;
 			}
-			// Only the root canvas order is recorded, and CloseUI removes that same value.
-			listSortOrder.Add(canvas.sortingOrder);
+			// The highest order used by the panel is recorded, and CloseUI removes that same value.
+			listSortOrder.Add(tempOrder);
 			baseUI.SetUIWhenOpening(info.UIparams);
 			dicOpenUIs[info.UIType] = go; //记录打开的界面
 		}
@@ -453,10 +453,15 @@ public class UIManager : Singleton<UIManager>
 		}
 
 		Canvas canvas = baseUI.GetOrAddComponent<Canvas>();
+		int maxOrder = canvas.sortingOrder;
+		foreach (Canvas c in baseUI.GetComponentsInChildren<Canvas>(true))
+			maxOrder = Mathf.Max(maxOrder, c.sortingOrder);
+		foreach (Renderer r in baseUI.GetComponentsInChildren<Renderer>(true))
+			maxOrder = Mathf.Max(maxOrder, r.sortingOrder);
 
 		// List.Remove drops only the first equal value, so a duplicate order stays once for each
 		// remaining panel.
-		listSortOrder.Remove(canvas.sortingOrder);
+		listSortOrder.Remove(maxOrder);
 
 		// Subscribed before Release so that the Closing change it raises is seen. The handler
 		// drops the record and unsubscribes itself.
