@@ -118,7 +118,7 @@ public class UITool : Singleton<UITool>
         System.DateTime currentLocalTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970);
         long date = time;
         //获取时间戳时间
-        System.DateTime targetTime = currentLocalTime.AddSeconds(date);
+        System.DateTime targetTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970.AddSeconds(date));
         return targetTime.ToString("yyyy/MM/dd HH:mm:ss");
     }
      /// <summary>
@@ -130,7 +130,7 @@ public class UITool : Singleton<UITool>
         System.DateTime currentLocalTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970);
         long date = time;
         //获取时间戳时间
-        System.DateTime targetTime = currentLocalTime.AddSeconds(date);
+        System.DateTime targetTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970.AddSeconds(date));
         // Same conversion as TimestampToTime, without seconds.
         return targetTime.ToString("yyyy/MM/dd HH:mm");
     }
