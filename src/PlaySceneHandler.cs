@@ -1301,9 +1301,9 @@ public class PlaySceneHandler : MonoBehaviour, IGameScene, IHandlerBase {
 	}
 
 	bool AnimatorIsPlaying(Animator animator) {
-		// Counts as playing while the layer-0 state's normalizedTime is below its length in
-		// seconds.
-		return animator.GetCurrentAnimatorStateInfo (0).length > animator.GetCurrentAnimatorStateInfo (0).normalizedTime;
+		// Counts as playing while the layer-0 state's normalizedTime is below 1, the end of the
+		// first loop.
+		return 1f > animator.GetCurrentAnimatorStateInfo (0).normalizedTime;
 	}
 
 	void DwattStart() {
