@@ -131,8 +131,7 @@ public class EveryDayModel : Singleton<EveryDayModel>
             }
             else if (a == b) {
                 if (x.id > y.id) return 1;
-                // Equal ids return -1 rather than 0; ids are expected to be unique.
-                return -1;
+                return x.id < y.id ? -1 : 0;
             }
             else {
                 return 1;
