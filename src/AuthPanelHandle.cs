@@ -39,7 +39,7 @@ public class AuthPanelHandle : BaseUI
     {
         // Logs the click before starting native Alipay auth; the panel closes without waiting for
         // the result.
-        Singleton<MessageManager>.Instance.ReqClickEvent((int)Enum_Click.GMZZfzRZ_46);
+        Singleton<MessageManager>.Instance.ReqClickEvent((int)GameDot.AlipayAuth);
         Singleton<PlayerModel>.Instance.SendAlipayAuth();
         CloseUI();
     }

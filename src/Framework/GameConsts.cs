@@ -9,11 +9,6 @@ public static class Enum_RedPointState
     public const int None = 0;
 }
 
-public static class Enum_Click
-{
-    public const int GMZZfzRZ_46 = 46;
-}
-
 public static class FuncSwitchState
 {
     public const int kSwtichKeFu = 4;
