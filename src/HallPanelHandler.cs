@@ -325,7 +325,7 @@ public class HallPanelHandler : BaseUI
 		ShowEditor();
 		// Each number handed to GameSwitchMgr is the function switch that controls that object's
 		// visibility.
-		GameSwitchMgr._instance.SetSwitchObj(4, CustomerBtn.gameObject);
+		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.Service, CustomerBtn.gameObject);
 	}
 
 	private void ShowEditor()
@@ -354,7 +354,7 @@ public class HallPanelHandler : BaseUI
 			{
 				AppConst.isGuid = true;
 				AppConst.GuidStep = 0;
-				if (GameSwitchMgr._instance.IsFunctionOpen(1))
+				if (GameSwitchMgr._instance.IsFunctionOpen((int)EnumSwitchType.FirstGuide))
 				{
 					Singleton<UIManager>.Instance.OpenUI(EnumUIType.NoviceGiftPanel);
 				}
@@ -443,21 +443,21 @@ public class HallPanelHandler : BaseUI
 
 	private void UpdateFuncState(Message msg = null)
 	{
-		GameSwitchMgr._instance.SetSwitchObj(5, InvestBtn.gameObject);
-		GameSwitchMgr._instance.SetSwitchObj(8, Find("PersonInfo/CrystalBtn").gameObject);
-		GameSwitchMgr._instance.SetSwitchObj(3, RedPaperBtn.gameObject);
-		GameSwitchMgr._instance.SetSwitchObj(6, InviteBtn.gameObject);
-		GameSwitchMgr._instance.SetSwitchObj(7, RewardTaskBtn.gameObject);
-		GameSwitchMgr._instance.SetSwitchObj(9, FirstRechargeBtn.gameObject);
+		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.Investment, InvestBtn.gameObject);
+		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.Currency_cryst, Find("PersonInfo/CrystalBtn").gameObject);
+		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.DailyAward, RedPaperBtn.gameObject);
+		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.InviteFriend, InviteBtn.gameObject);
+		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.TaskAward, RewardTaskBtn.gameObject);
+		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.FirstRecharge, FirstRechargeBtn.gameObject);
 	}
 
 	private void ReqGiftData()
 	{
-		if (GameSwitchMgr._instance.IsFunctionOpen(9))
+		if (GameSwitchMgr._instance.IsFunctionOpen((int)EnumSwitchType.FirstRecharge))
 		{
 			Singleton<FristChargeModel>.Instance.ReqFristCharge(0);
 		}
-		if (GameSwitchMgr._instance.IsFunctionOpen(5))
+		if (GameSwitchMgr._instance.IsFunctionOpen((int)EnumSwitchType.Investment))
 		{
 			gamePlayModule.SendOpenInvestmenPanel();
 		}
@@ -564,13 +564,13 @@ public class HallPanelHandler : BaseUI
 
 	public void OnClickFirstRecharge()
 	{
-		Singleton<MessageManager>.Instance.ReqClickEvent(31);
+		Singleton<MessageManager>.Instance.ReqClickEvent((int)GameDot.FirstGift);
 		Singleton<UIManager>.Instance.OpenUI(EnumUIType.FristRechargePanel, 1);
 	}
 
 	public void OnClickInvest()
 	{
-		Singleton<MessageManager>.Instance.ReqClickEvent(30);
+		Singleton<MessageManager>.Instance.ReqClickEvent((int)GameDot.Investment);
 		Singleton<UIManager>.Instance.OpenUI(EnumUIType.InvestmentPanel);
 	}
 
@@ -581,7 +581,7 @@ public class HallPanelHandler : BaseUI
 
 	public void OnClickRewardTask()
 	{
-		Singleton<MessageManager>.Instance.ReqClickEvent(48);
+		Singleton<MessageManager>.Instance.ReqClickEvent((int)GameDot.XuanShang);
 		// While the guide is unfinished in the default game setup, the reward task panel stays
 		// shut and a tip points the player to endless mode.
 		if (AppConst.isGuid && GameManager.IsDefault())
@@ -596,7 +596,7 @@ public class HallPanelHandler : BaseUI
 
 	public void OnClickRedPaper()
 	{
-		Singleton<MessageManager>.Instance.ReqClickEvent(47);
+		Singleton<MessageManager>.Instance.ReqClickEvent((int)GameDot.EveryDay);
 		Singleton<UIManager>.Instance.OpenUI(EnumUIType.EveryDayTaskPanel);
 	}
 

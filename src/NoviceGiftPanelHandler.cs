@@ -34,7 +34,7 @@ public class NoviceGiftPanelHandler : BaseUI
     // 点击领取并进入游戏
     void OnClickGetAndEnter()
     {
-        MessageManager.Instance.ReqClickEvent(45);
+        MessageManager.Instance.ReqClickEvent((int)GameDot.NewPlayerLiBao);
         Debug.Log("------------> 领取并进入游戏");
         // Guide step is set before the gift and guide calls, which may read it.
         AppConst.GuidStep = 1;

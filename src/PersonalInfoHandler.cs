@@ -62,7 +62,7 @@ public class PersonalInfoHandler : BaseUI
 		changeAccount.onClick.AddListener(OnChangeAccount);
 		UpdateGold();
 		UpdatePlayInfo();
-		GameSwitchMgr._instance.SetSwitchObj(8, Find("ctrlGold/CrystalBtn").gameObject);
+		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.Currency_cryst, Find("ctrlGold/CrystalBtn").gameObject);
 	}
 
 	/// <summary>

@@ -237,7 +237,7 @@ public class PlayMainPanelHandler : BaseUI
             // The second argument is true for every guide step except 4.
             UIManager.Instance.OpenUI(EnumUIType.GuideActivityPanel, AppConst.GuidStep != 4,2.5f);
         }
-        GameSwitchMgr._instance.SetSwitchObj(8,Find("Personal/crystal").gameObject);
+        GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.Currency_cryst,Find("Personal/crystal").gameObject);
     }
 
     void onMainBtnClick(GameObject listener)

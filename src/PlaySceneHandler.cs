@@ -165,7 +165,7 @@ public class PlaySceneHandler : MonoBehaviour, IGameScene, IHandlerBase {
 		if(Singleton<UIManager>.Instance.FindUIByUIType(EnumUIType.NormalMainPanel)) {
 			Singleton<UIManager>.Instance.CloseUI(EnumUIType.NormalMainPanel);
 		}
-        if(GameSwitchMgr._instance.IsFunctionOpen(2)) {
+        if(GameSwitchMgr._instance.IsFunctionOpen((int)EnumSwitchType.Reticle)) {
             Singleton<UIManager>.Instance.OpenUI(EnumUIType.LinePanel);
         }
 		

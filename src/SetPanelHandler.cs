@@ -50,7 +50,7 @@ using UnityEngine.UI;
                 PlayerModel.Instance.LogOut();
             });
             
-            GameSwitchMgr._instance.SetSwitchObj(4,tellme.gameObject);
+            GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.Service,tellme.gameObject);
         }
 
 

@@ -56,7 +56,7 @@ public class ShopPanelHandle : BaseUI {
         base.OnStart();
         UpdatePersonInfo();
         UpdatePropList();
-        GameSwitchMgr._instance.SetSwitchObj(8,Find("Layer_UI/PersonInfo/CrystalBtn").gameObject);
+        GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.Currency_cryst,Find("Layer_UI/PersonInfo/CrystalBtn").gameObject);
         // All three refresh events redraw the same three balances. Each listener is removed in
         // OnDestroy, which also turns the play collider back on.
         Singleton<MessageCenter>.Instance.AddListener("REFRESH_GOLD", UpdatePersonInfo);

@@ -59,9 +59,9 @@ public class TaskGridHandle : BaseUI
     private void UpdateFuncState(Message msg = null)
     {
         //设置动态状态
-        GameSwitchMgr._instance.SetSwitchObj(3, btnDailyTask.gameObject);
+        GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.DailyAward, btnDailyTask.gameObject);
         // Switch 3 controls the daily task button and 7 the reward task button.
-        GameSwitchMgr._instance.SetSwitchObj(7, btnRewardTask.gameObject);
+        GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.TaskAward, btnRewardTask.gameObject);
     }
     
     private void UpdateRedDot(Message msg)
