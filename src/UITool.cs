@@ -115,10 +115,8 @@ public class UITool : Singleton<UITool>
         System.DateTime dt_1970 = new System.DateTime(1970, 1, 1);
         // time is seconds since the 1970 epoch, shown in local time on a 24-hour clock. Example:
         // 3600 is one hour past the epoch.
-        System.DateTime currentLocalTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970);
-        long date = time;
         //获取时间戳时间
-        System.DateTime targetTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970.AddSeconds(date));
+        System.DateTime targetTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970.AddSeconds(time));
         return targetTime.ToString("yyyy/MM/dd HH:mm:ss");
     }
      /// <summary>
@@ -127,10 +125,8 @@ public class UITool : Singleton<UITool>
     public string TimestampToTime2(long time)
     {
         System.DateTime dt_1970 = new System.DateTime(1970, 1, 1);
-        System.DateTime currentLocalTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970);
-        long date = time;
         //获取时间戳时间
-        System.DateTime targetTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970.AddSeconds(date));
+        System.DateTime targetTime = System.TimeZone.CurrentTimeZone.ToLocalTime(dt_1970.AddSeconds(time));
         // Same conversion as TimestampToTime, without seconds.
         return targetTime.ToString("yyyy/MM/dd HH:mm");
     }
