@@ -323,7 +323,7 @@ public class HallPanelHandler : BaseUI
 		Singleton<PlayerModel>.Instance.curLevel = null;
 		Singleton<PlayerModel>.Instance.curPackage = null;
 		ShowEditor();
-		// Each number handed to GameSwitchMgr is the function switch that controls that object's
+		// Each id handed to GameSwitchMgr is the function switch that controls that object's
 		// visibility.
 		GameSwitchMgr._instance.SetSwitchObj((int)EnumSwitchType.Service, CustomerBtn.gameObject);
 	}

@@ -108,8 +108,7 @@ public class PlayerModel : Singleton<PlayerModel>
     }
 
     /// <summary>
-    /// The getter returns the prop data held in
-    /// player.props.
+    /// The prop data held in player.props.
     /// </summary>
     public Dictionary<long, S2CSprotoType.prop> Props
     {
