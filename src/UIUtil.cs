@@ -67,13 +67,13 @@ public class UIUtil
 
     public static Int64 GetTimeStamp()
     {
-        var ts = DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+        var ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
         // Rounds to the nearest whole second.
         return Convert.ToInt64(ts.TotalSeconds);
     }
     public static string GetTimeStampStr()
     {
-        var ts = DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+        var ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
         return Convert.ToInt64(ts.TotalSeconds).ToString();
     }
 
@@ -254,12 +254,13 @@ public class UIUtil
 	static GameObject eventsystem;
 	public static void ActiveUIEventSystem(bool enable)
 	{
-		// Looked up by name once, then reused from the cache.
-		if(object.ReferenceEquals(eventsystem, null))
+		// Looked up by name, then reused from the cache until it is destroyed.
+		if(eventsystem == null)
 		{
 			eventsystem = GameObject.Find("EventSystem");
 		}
-		eventsystem.gameObject.SetActive(enable);
+		if(eventsystem != null)
+			eventsystem.gameObject.SetActive(enable);
 	}
 
 	/// <summary>
